@@ -1,0 +1,275 @@
+using UnityEngine;
+
+/// <summary>
+/// Endless scrolling backdrop with up to four sprite layers, each moving left at its own speed and
+/// refilling tiles as they leave the screen.
+/// </summary>
+public class AnimationBG : MonoBehaviour {
+	
+	public bool pause = false;
+	public int setOrderLayer;
+
+	public Sprite BG1Sprite;
+	protected GameObject layerObj1;
+	public float layer1Speed;
+	protected GameObject currentFirstObj_layer1;
+	protected int currentNumberObj_layer1;
+	public bool setYLayer1 = false;
+	public float posYLayer1 = 0;
+	public float alphaLayer1 = 0f;
+	
+	public Sprite BG2Sprite;
+	protected GameObject layerObj2;
+	public float layer2Speed;
+	protected GameObject currentFirstObj_layer2;
+	protected int currentNumberObj_layer2;
+	public bool setYLayer2 = false;
+	public float posYLayer2 = 0;
+	public float alphaLayer2 = 0f;
+
+	public Sprite BG3Sprite;
+	protected GameObject layerObj3;
+	public float layer3Speed;
+	protected GameObject currentFirstObj_layer3;
+	protected int currentNumberObj_layer3;
+	public bool setYLayer3= false;
+	public float posYLayer3 = 0;
+	public float alphaLayer3 = 0f;
+
+	public Sprite BG4Sprite;
+	protected GameObject layerObj4;
+	public float layer4Speed;
+	protected GameObject currentFirstObj_layer4;
+	protected int currentNumberObj_layer4;
+	public bool setYLayer4= false;
+	public float posYLayer4 = 0;
+	public float alphaLayer4 = 0f;
+
+	protected int side;
+	protected int BG1_count;
+	protected int BG2_count;
+	protected int BG3_count;
+	protected int BG4_count;
+	protected float c_width;
+	protected float c_height;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		// -1 makes every layer scroll toward negative x.
+		side = -1;
+		c_height = 2f * Camera.main.orthographicSize;
+		c_width = c_height * Camera.main.aspect;
+		
+		layerObj1 = new GameObject();
+		layerObj1.name = "backgroundLayer1";
+		Vector3 layer1_pos = layerObj1.transform.position;
+		// Each layer root starts at the camera's left edge, assuming the camera is at x 0.
+		layer1_pos.x =  -(c_width/2);
+		layerObj1.transform.position = layer1_pos;
+
+		layerObj2 = new GameObject();
+		layerObj2.name = "backgroundLayer2";
+		Vector3 layer2_pos = layerObj2.transform.position;
+		layer2_pos.x = -(c_width/2);
+		layerObj2.transform.position = layer2_pos;
+
+		layerObj3 = new GameObject();
+		layerObj3.name = "backgroundLayer3";
+		Vector3 layer3_pos = layerObj3.transform.position;
+		layer3_pos.x = -(c_width/2);
+		layerObj3.transform.position = layer3_pos;
+
+		layerObj4 = new GameObject();
+		layerObj4.name = "backgroundLayer4";
+		Vector3 layer4_pos = layerObj4.transform.position;
+		layer4_pos.x = -(c_width/2);
+		layerObj4.transform.position = layer4_pos;
+		
+		BG1_count = 0;
+		BG2_count = 0;
+		BG3_count = 0;
+		BG4_count = 0;
+
+		currentNumberObj_layer1 = 1;
+		currentNumberObj_layer2 = 1;
+		currentNumberObj_layer3 = 1;
+		currentNumberObj_layer4 = 1;
+
+		// Five tiles per layer at start; a layer with no sprite gets none and never scrolls in
+		// tiles.
+		for(int i = 1;i<=5;i++){
+			if(BG1Sprite != null){
+				BG1_count++;
+				newBackground(BG1_count, 1, BG1Sprite);
+			}
+			if(BG2Sprite != null){
+				BG2_count++;
+				newBackground(BG2_count, 2, BG2Sprite);
+			}
+			if(BG3Sprite != null){
+				BG3_count++;
+				newBackground(BG3_count, 3, BG3Sprite);
+			}
+			if(BG4Sprite != null){
+				BG4_count++;
+				newBackground(BG4_count, 4, BG4Sprite);
+			}
+		}
+		
+	}
+	
+	/// <summary>
+	/// Adds tile number 'number' to a layer, placed one sprite width after the previous tile, and
+	/// refreshes which tile is the oldest one still alive.
+	/// </summary>
+	protected virtual void newBackground(int number, int layerGroup, Sprite sp){
+		GameObject newObj = new GameObject();
+		newObj.AddComponent<SpriteRenderer>();
+		newObj.GetComponent<SpriteRenderer>().sprite = sp;
+		
+		newObj.name = "bg"+layerGroup+"_"+number;
+		Vector3 parentPos = new Vector3(0,0,0);
+		// -9999 marks "no fixed y", which bottom-aligns the tile to the screen.
+		float posY = -9999;
+		if(layerGroup == 1){
+			newObj.transform.parent = layerObj1.transform;
+			parentPos = layerObj1.transform.position;
+			// Finds the oldest tile by its "bg<layer>_<n>" name, so tiles must keep that naming
+			// and numbering.
+			currentFirstObj_layer1 = GameObject.Find(layerObj1.name+"/bg1_"+currentNumberObj_layer1);
+			// Layer 1 draws at setOrderLayer and each later layer one lower, so layer 1 is in
+			// front.
+			newObj.GetComponent<SpriteRenderer>().sortingOrder = setOrderLayer;
+			if(setYLayer1)
+				posY = posYLayer1;
+			// An alpha of 0 means keep the sprite's own color rather than invisible.
+			if(alphaLayer1 != 0){
+				newObj.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,alphaLayer1);
+			}
+		}
+		else if(layerGroup == 2){
+			newObj.transform.parent = layerObj2.transform;
+			parentPos = layerObj2.transform.position;
+			currentFirstObj_layer2 = GameObject.Find(layerObj2.name+"/bg2_"+currentNumberObj_layer2);
+
+			newObj.GetComponent<SpriteRenderer>().sortingOrder = setOrderLayer-1;
+			if(setYLayer2)
+				posY = posYLayer2;
+
+			if(alphaLayer2 != 0){
+				newObj.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,alphaLayer2);
+			}
+		}
+		else if(layerGroup == 3){
+			newObj.transform.parent = layerObj3.transform;
+			parentPos = layerObj3.transform.position;
+			currentFirstObj_layer3 = GameObject.Find(layerObj3.name+"/bg3_"+currentNumberObj_layer3);
+			newObj.GetComponent<SpriteRenderer>().sortingOrder = setOrderLayer-2;
+			if(setYLayer3)
+				posY = posYLayer3;
+			if(alphaLayer3 != 0){
+				newObj.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,alphaLayer3);
+			}
+		}
+		else if(layerGroup == 4){
+			newObj.transform.parent = layerObj4.transform;
+			parentPos = layerObj4.transform.position;
+			currentFirstObj_layer4 = GameObject.Find(layerObj4.name+"/bg4_"+currentNumberObj_layer4);
+			newObj.GetComponent<SpriteRenderer>().sortingOrder = setOrderLayer-3;
+			if(setYLayer4)
+				posY = posYLayer4;
+			if(alphaLayer4 != 0){
+				newObj.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,alphaLayer4);
+			}
+		}
+		Vector3 newPos = newObj.transform.position;
+		Bounds spriteBound = newObj.GetComponent<SpriteRenderer>().bounds;
+		float spriteWeight = spriteBound.max.x - spriteBound.min.x;
+		float spriteHeight = spriteBound.max.y - spriteBound.min.y;
+
+		// Example: width 4, root at -5, tile 3 goes to -5 + 4*2 = 3.
+		newPos.x = parentPos.x + (spriteWeight * (number -1));
+		if(posY != -9999){
+			newPos.y = posY;
+		}else{
+			// Bottom-aligns; with height 10 and sprite height 2 the centre sits at -4.
+			newPos.y = -(c_height/2) + (spriteHeight/2);
+		}
+		newObj.transform.position = newPos;
+	}
+	
+	/// <summary>
+	/// Destroys a tile once its right edge is left of the camera's left edge, reporting whether it
+	/// did.
+	/// </summary>
+	protected bool checkDistanceDestroy(GameObject target){
+		bool isDestroy = false;
+		Vector3 camPos = Camera.main.transform.position;
+		Vector3 targetPos = target.transform.position;
+		Bounds spriteBound = target.GetComponent<SpriteRenderer>().bounds;
+		float spriteWeight = spriteBound.max.x - spriteBound.min.x;
+		
+		if(targetPos.x + (spriteWeight/2) < (camPos.x-(c_width/2))){
+			Destroy(target);
+			isDestroy = true;
+		}
+		return isDestroy;
+	}
+	// Update is called once per frame
+	protected virtual void Update ()
+	{
+		print(Time.timeScale);
+		if(pause == false && Time.timeScale!= 0){
+			Debug.Log("supper");
+			Vector3 posObj = layerObj1.transform.position;
+			// Moves a fixed amount per frame, not per second, so scroll speed follows frame rate.
+			posObj.x = posObj.x + (layer1Speed*side);
+			layerObj1.transform.position = posObj;
+			
+			// When the oldest tile leaves, one new tile is added at the far end so the count stays
+			// at five.
+			if(currentFirstObj_layer1 != null && (checkDistanceDestroy(currentFirstObj_layer1) )){
+				BG1_count++;
+				currentNumberObj_layer1++;
+				newBackground(BG1_count, 1, BG1Sprite);
+			}
+
+
+
+			posObj = layerObj2.transform.position;
+			posObj.x = posObj.x + (layer2Speed*side);
+			layerObj2.transform.position = posObj;
+			
+			if(currentFirstObj_layer2 != null && (checkDistanceDestroy(currentFirstObj_layer2) )){
+				BG2_count++;
+				currentNumberObj_layer2++;
+				newBackground(BG2_count, 2, BG2Sprite);
+			}
+
+
+
+			posObj = layerObj3.transform.position;
+			posObj.x = posObj.x + (layer3Speed*side);
+			layerObj3.transform.position = posObj;
+			
+			if(currentFirstObj_layer3 != null && (checkDistanceDestroy(currentFirstObj_layer3) )){
+				BG3_count++;
+				currentNumberObj_layer3++;
+				newBackground(BG3_count, 3, BG3Sprite);
+			}
+
+
+
+			posObj = layerObj4.transform.position;
+			posObj.x = posObj.x + (layer4Speed*side);
+			layerObj4.transform.position = posObj;
+			
+			if(currentFirstObj_layer4 != null && (checkDistanceDestroy(currentFirstObj_layer4) )){
+				BG4_count++;
+				currentNumberObj_layer4++;
+				newBackground(BG4_count, 4, BG4Sprite);
+			}
+		}
+	}
+}

@@ -1,0 +1,293 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using UnityEngine.UI;
+using SimpleSQL;
+using UnityEngine.EventSystems;
+/// <summary>
+/// Runs the swim minigame: steers the player toward the last touch, spawns sharks after a growing
+/// warning sprite, and drops coins and score once per second.
+/// </summary>
+public class swim5cam : MonoBehaviour {
+	float timecount;
+	float y;
+	float x;
+	ArrayList pool;
+	public GameObject mwarn;
+
+	public float score;
+	public bool dead = false;
+	/// <summary>
+	/// Pointer handler; stores the touch in world units as the target the player eases toward in
+	/// Update.
+	/// </summary>
+	public void updateposition(BaseEventData e)
+	{
+		PointerEventData eventData = e as PointerEventData;
+		Vector2 temp = Camera.main.ScreenToWorldPoint(eventData.position);
+		y = temp.y;
+		x = temp.x;
+	}
+
+	/// <summary>
+	/// Warning marker: grows by one unit per second, then fades once past 0.5 and, when alpha
+	/// reaches 0, launches a pooled shark from its own spot.
+	/// </summary>
+	public class swim5warn : MonoBehaviour
+	{
+		float size;
+
+        void Update()
+        {
+            size += Time.deltaTime;
+			this.transform.localScale = new Vector3(size,size,size);
+			if (size > 0.5) {
+				SpriteRenderer sp = GetComponent<SpriteRenderer>();
+				Color c = sp.color;
+				c.a -= Time.deltaTime ;
+				if (c.a < 0) {
+					c.a = 0;
+					Destroy(this.gameObject);
+					// Destroy only takes effect after this frame, so the transform is still
+					// readable here.
+					GameObject shark = Camera.main.GetComponent<swim5cam>().getShark(this.transform.position.x,this.transform.position.y);
+				}
+				sp.color = c;
+			}
+        }
+	}
+	float sharkdelay = 1;
+	public float sharkStartDelay = 2;
+    public float sharkDelaymin = 0.5f;
+    public float sharkSpeedmax = 20;
+    public float sharkDelayPerSec = -0.1f;
+    public float sharkStartSpeed = 2;
+    public float sharkSpeedPerSec = 0.1f;
+	public float coinratepersec = 100;
+	public float seccounter = 1;
+	public float scorePerSec = 1;
+
+	/// <summary>
+	/// Places a warning at a random x across the screen, one unit inside the top or bottom edge
+	/// with equal odds.
+	/// </summary>
+	GameObject getWarn()
+	{
+		mwarn = GameObject.Find("mwarn");
+		GameObject temp = Instantiate(mwarn);
+		Vector2 tempp = temp.transform.position;
+		tempp.x = UnityEngine.Random.Range(-aspectset.horzExtent, aspectset.horzExtent);
+		if (UnityEngine.Random.Range(0, 100) < 50)
+		{
+			tempp.y = aspectset.vertExtent- 1;
+		}
+		else
+		{
+			tempp.y = -aspectset.vertExtent+ 1;
+		}
+		temp.transform.position = tempp;
+		// Starts at zero scale so swim5warn's growth begins from nothing.
+		temp.transform.localScale = Vector3.zero;
+		temp.AddComponent<swim5warn>();
+		return temp;
+	}
+	/// <summary>
+	/// Takes the first pooled shark, aims it at the player's current position at sharkStartSpeed
+	/// and flips and rotates it to face that way.
+	/// </summary>
+	GameObject getShark(float x, float y)
+	{
+		// Throws if all 20 sharks are out; nothing refills the pool until a shark drifts 20 units
+		// from the player.
+		GameObject temp = pool[0] as GameObject;
+		pool.RemoveAt(0);
+		swim5shark tempshark = temp.GetComponent<swim5shark>();
+		tempshark.inpool = false;
+
+		Rigidbody2D rb = temp.GetComponent<Rigidbody2D>();
+		Vector2 elementVector = temp.transform.position;
+		elementVector.x = x;
+		elementVector.y = y;
+		GameObject player = GameObject.Find("player");
+		Vector2 target = new Vector2(player.transform.position.x,player.transform.position.y);
+		target -= elementVector;
+		// Unit direction times speed; if the player sits exactly on the spawn point the magnitude
+		// is zero and the velocity becomes NaN.
+		rb.velocity = target / target.magnitude * sharkStartSpeed;
+
+		// Moves the shark back by one second of travel so it enters from behind the warning spot.
+		elementVector.x = x - rb.velocity.x;
+		elementVector.y = y - rb.velocity.y;
+		temp.transform.position = elementVector;
+		if (rb.velocity.x > 0)
+		{
+			Vector3 scale = temp.transform.localScale;
+			// Flips the sprite vertically when heading right, otherwise the 180 degree offset
+			// below would draw it upside down.
+			scale.y = -scale.y;
+			temp.transform.localScale = scale ;
+		}
+		Quaternion qua = temp.transform.rotation;
+		Vector3 eu = qua.eulerAngles;
+		eu.z = Mathf.Atan2(rb.velocity.y, rb.velocity.x)*180/3.1415926f - 180;
+		qua.eulerAngles = eu;
+		temp.transform.rotation = qua;
+		return temp;
+	}
+	// Use this for initialization
+	void Start () {
+		dead = false;
+		score = 0;
+		y = 0;
+		timecount = 0;
+		pool = new ArrayList();
+		GameObject shark = GameObject.Find("shark");
+		
+		// Twenty copies spaced 0.5 apart in x make up the whole shark pool for the run.
+		for (int a =0;  a < 20; a++ )
+		{
+			GameObject temp = Instantiate(shark);
+			Vector3 pp = temp.transform.position;
+			pp.x = 0.5f *a;
+			temp.transform.position = pp;
+			swim5shark s = temp.AddComponent<swim5shark>();
+			s.inpool = true;
+			pool.Add(temp);
+		}
+	}
+	/// <summary>
+	/// Shark in the pool; once more than 20 units from the player it stops and returns itself to
+	/// the pool.
+	/// </summary>
+	public class swim5shark : MonoBehaviour
+	{
+		public bool inpool;
+        void Start()
+        {
+            inpool = true;
+        }
+        void Update()
+        {
+            GameObject player = GameObject.Find("player");
+            if (inpool)
+            {
+
+            }
+            else
+            {
+                if ((player.transform.position - this.transform.position).magnitude > 20 && !inpool)
+                {
+                    GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+                    inpool = true;
+                    Camera.main.GetComponent<swim5cam>().pool.Add(this.gameObject);
+                }
+            }
+        }
+        /// <summary>
+        /// Touching the player ends the run: hides the duck, grants exp from the shown score and
+        /// fades to the end scene over 2 seconds.
+        /// </summary>
+        void OnTriggerEnter2D(Collider2D other)
+        {
+            GameObject player = GameObject.Find("player");
+            if (other.gameObject == player)
+            {
+				player.transform.localScale = Vector3.zero;
+				GameObject.Find("DuckMaster").transform.localScale = Vector3.zero;
+				AccessData.addExp(AccessData.typeEXP.expSwim,MinigameInformationUI.score);
+				AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.black);
+				Camera.main.GetComponent<swim5cam>().dead = true;
+            }
+        }
+	}
+	// Update is called once per frame
+	void Update () {
+
+		// Each second adds scorePerSec and rolls for a coin; with coinratepersec at 100 or more a
+		// coin drops every second.
+		seccounter -= Time.deltaTime;
+		if (seccounter < 0) { 
+		score+=	scorePerSec;
+		seccounter = 1;
+			if (UnityEngine.Random.Range(0, 100) < coinratepersec)
+			{
+				GameObject coin = CoinSystem.createCoin(GameObject.Find("player"),GameObject.Find("mcoin"),1,false,false);
+				Int_2_Bounce tempBounce = coin.AddComponent<Int_2_Bounce>();
+				tempBounce.time = 60;
+				tempBounce.scaleMultiplier = 0.25f;
+				tempBounce.initialDelay = 2;
+				coin.transform.position = new Vector3(UnityEngine.Random.Range(-aspectset.horzExtent / 2, aspectset.horzExtent / 2)
+				, UnityEngine.Random.Range(-aspectset.vertExtent / 2, aspectset.vertExtent / 2), 0);
+			}
+		}
+
+		sharkdelay -= Time.deltaTime;
+			timecount += Time.deltaTime;
+			// A new warning every sharkStartDelay seconds; the first comes after 1 second.
+			if (sharkdelay < 0)
+			{
+				sharkdelay = sharkStartDelay;
+				getWarn();
+			}
+
+			// Once per second the spawn gap shrinks and speed grows, held at sharkDelaymin and
+			// sharkSpeedmax. Defaults: gap 2 reaches 0.5 after 15 s, speed 2 reaches 20 after 180
+			// s.
+			if (timecount > 1)
+			{
+				timecount = 0;
+				sharkStartDelay += sharkDelayPerSec;
+				sharkStartSpeed += sharkSpeedPerSec;
+				if (sharkDelaymin > sharkStartDelay)
+				{
+					sharkStartDelay = sharkDelaymin;
+				}
+				if (sharkStartSpeed > sharkSpeedmax)
+				{
+					sharkStartSpeed = sharkSpeedmax;
+				}
+			}
+		
+
+		GameObject player = GameObject.Find("player");
+		GameObject DuckMaster = GameObject.Find("DuckMaster");
+		if (!dead) { 
+			Vector3 elementVector = player.transform.position;
+
+            // Moves 1/16 of the remaining distance per frame, so the duck eases in and slows near
+            // the target, at a rate tied to frame rate.
+            elementVector.y += (y - elementVector.y) / 16;
+            elementVector.x += (x - elementVector.x) / 16;
+
+            if (Mathf.Abs(elementVector.x-x)<0.2)
+            {
+				DuckSpriteAnimationControl.setPlay(DuckMaster, 
+					DuckSpriteAnimationControl.ActingList.diveLoop_still, 0);
+			}
+			else
+			{
+				DuckSpriteAnimationControl.setPlay(DuckMaster, DuckSpriteAnimationControl.ActingList.diveLoop, 0);
+			}
+
+			
+            player.transform.position = elementVector;
+			float atan2 = Mathf.Atan2(y - elementVector.y, x - elementVector.x);
+			Quaternion qua = player.transform.rotation;
+			Vector3 eu = qua.eulerAngles;
+			eu.z %= 360;
+			eu.z = atan2*180/3.1415926f;
+			Vector3 DMscale =DuckMaster.transform.localScale;
+			// Mirrors the duck vertically when moving left so the rotated sprite stays upright.
+			DMscale.y = (x - elementVector.x < 0) ? -0.5f : 0.5f;
+			DuckMaster.transform.localScale = DMscale;
+			qua.eulerAngles = eu;
+			player.transform.rotation = qua;
+			GameObject.Find("DuckMaster").transform.position = player.transform.position;
+			GameObject.Find("DuckMaster").transform.rotation = player.transform.rotation;
+		}
+		
+		MinigameInformationUI.coin = CoinSystem.coinInPocket;
+		MinigameInformationUI.score = score;
+
+	}
+}
