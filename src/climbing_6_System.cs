@@ -169,9 +169,9 @@ public class climbing_6_System : MonoBehaviour {
 			Vector3 pos = pole.transform.position;
 
 			pole = Instantiate(polef);
-			Vector3 pos2 = pole.transform.position;
-			pos2.y += pos.y;
-			pole.transform.position = pos2;
+			Vector3 polePos = pole.transform.position;
+			polePos.y += pos.y;
+			pole.transform.position = polePos;
 		}
 
 		// Refills lane 1 to five obstacles; the counter falls again when an obstacle drops ten

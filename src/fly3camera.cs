@@ -187,10 +187,10 @@ public class fly3camera : MonoBehaviour {
 			// per second; 100 or more means every second.
 			if(Random.Range(0,100)<coinRate){
 				GameObject co = CoinSystem.createCoin(player,GameObject.Find("coindummy"),1f,false,false);
-				Vector3 v3 = co.transform.position;
-				v3.x = player.transform.position.x + 50f;
-				v3.y = Camera.main.transform.position.y + Random.Range(-(aspectset.vertExtent*0.8f),(aspectset.vertExtent*0.8f));
-				co.transform.position = v3;
+				Vector3 coinPos = co.transform.position;
+				coinPos.x = player.transform.position.x + 50f;
+				coinPos.y = Camera.main.transform.position.y + Random.Range(-(aspectset.vertExtent*0.8f),(aspectset.vertExtent*0.8f));
+				co.transform.position = coinPos;
 			}
 		}
 		Rigidbody2D rg = cam.GetComponent<Rigidbody2D>();
