@@ -1,0 +1,52 @@
+// Stand-in for the Unity engine: Component, Behaviour, MonoBehaviour, coroutine yield instructions.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public class Component : Object {
+		[NonSerialized] internal GameObject go;
+		[NonSerialized] internal bool awoken, started;
+
+		public GameObject gameObject { get { Alive(); return go; } }
+		public Transform transform { get { Alive(); return go.transform; } }
+		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public override string name { get { return go.name; } set { go.name = value; } }
+		public T GetComponent<T>() { Alive(); return go.GetComponent<T>(); }
+		public T[] GetComponents<T>() { Alive(); return go.GetComponents<T>(); }
+		void Alive() {
+			if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+		}
+		// called by AddComponent before Awake (engine components fit themselves to the object here)
+		internal virtual void Attached() { }
+	}
+
+	public class Behaviour : Component {
+		bool on = true;
+		public bool enabled { get { return on; } set { on = value; } }
+	}
+
+	public class MonoBehaviour : Behaviour {
+		public static void print(object message) { Debug.Log(message); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction {
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	// A running coroutine: a stack of iterators (nested IEnumerators) and what it waits for.
+	public sealed class Coroutine : YieldInstruction {
+		internal MonoBehaviour owner;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal double resumeAt;
+		internal Coroutine waitFor;
+		internal int frame;
+		internal bool done;
+		internal Coroutine() { }
+	}
+}
