@@ -76,6 +76,7 @@ public class CoinSystem{
 	}
 	public static void deposit()
 	{
+		deposit2();
 	}
 	public static GameObject createCoin(GameObject collector,GameObject coinObject,float coin_val,bool drop=true,bool objectmode=false)
 	{

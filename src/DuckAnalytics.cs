@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Analytics on the "analytics" object; the events go to the log.
+/// </summary>
+public class DuckAnalytics : MonoBehaviour {
+
+	public void sceneLog (string logData) {
+		Debug.Log("Analytics: scene " + logData);
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using EvteVan.Facebook;
+
+/// <summary>
+/// Facebook wrapper on the main camera: opens the session (a "FaceBookCanvas" with MadFaceBook)
+/// when the scene has none, and gives its user id and friend list.
+/// </summary>
+public class FacebookControl : MonoBehaviour {
+
+	public string facebookid = "no user";
+
+	void Awake () {
+		if (ElneLio.mfb == null) {
+			new GameObject("FaceBookCanvas").AddComponent<MadFaceBook>();
+		}
+		facebookid = ElneLio.mfb.id;
+	}
+
+	void Update () {
+		facebookid = ElneLio.mfb.id;
+	}
+
+	public FBUserContainer GetFriendData () {
+		FBUserContainer list = new FBUserContainer();
+		list.FBUsers = ElneLio.mfb.friends.ToArray();
+		return list;
+	}
+}
