@@ -1,3 +1,4 @@
+// Stand-in for the analytics service behind the game's DuckAnalytics: the events go to the log.
 using UnityEngine;
 
 /// <summary>
