@@ -20,9 +20,16 @@ public class FacebookControl : MonoBehaviour {
 		facebookid = ElneLio.mfb.id;
 	}
 
+	/// <summary>
+	/// The session's friends, kept in the prefs (FBUserContainer.Save); a session that has fetched
+	/// none gives the kept list.
+	/// </summary>
 	public FBUserContainer GetFriendData () {
+		if (ElneLio.mfb.friends.Count == 0 && PlayerPrefs.HasKey("FBUsers"))
+			return FBUserContainer.Load();
 		FBUserContainer list = new FBUserContainer();
 		list.FBUsers = ElneLio.mfb.friends.ToArray();
+		list.Save();
 		return list;
 	}
 }
