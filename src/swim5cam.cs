@@ -184,17 +184,18 @@ public class swim5cam : MonoBehaviour {
             }
         }
         /// <summary>
-        /// Touching the player ends the run: hides the duck, grants exp from the shown score and
-        /// fades to the end scene over 2 seconds.
+        /// Touching the player ends the run once (dead latches it): hides the duck, grants exp from
+        /// the shown score, banks the coins picked up and fades to the end scene over 2 seconds.
         /// </summary>
         void OnTriggerEnter2D(Collider2D other)
         {
             GameObject player = GameObject.Find("player");
-            if (other.gameObject == player)
+            if (other.gameObject == player && !Camera.main.GetComponent<swim5cam>().dead)
             {
 				player.transform.localScale = Vector3.zero;
 				GameObject.Find("DuckMaster").transform.localScale = Vector3.zero;
 				AccessData.addExp(AccessData.typeEXP.expSwim,MinigameInformationUI.score);
+				CoinSystem.deposit();
 				AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.black);
 				Camera.main.GetComponent<swim5cam>().dead = true;
             }
