@@ -254,11 +254,12 @@ public class fly3camera : MonoBehaviour {
 		void Update () {
 		}
 		/// <summary>
-		/// Any collision ends the run. The run's score is awarded as experience before the end
-		/// scene loads.
+		/// Any collision ends the run. The run's score is awarded as experience and the coins
+		/// picked up are banked before the end scene loads.
 		/// </summary>
 		void OnCollisionEnter2D(Collision2D coll){
 			AccessData.addExp(AccessData.typeEXP.expFly,MinigameInformationUI.score);
+			CoinSystem.deposit();
 			AutoFade.LoadLevel("minigame_endscene",2,2,Color.white);
 			Destroy(this);
 		}
