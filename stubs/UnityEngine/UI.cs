@@ -26,7 +26,10 @@ namespace UnityEngine.UI {
 	}
 
 	public class InputField : MonoBehaviour {
-		public string text { get; set; } = "";
+		// the Text that shows what is in the field (updated when the text is set, as in Unity)
+		public Text textComponent;
+		string value = "";
+		public string text { get { return value; } set { this.value = value ?? ""; if (textComponent != null) textComponent.text = this.value; } }
 	}
 }
 
