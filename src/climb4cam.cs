@@ -204,9 +204,10 @@ public class climb4cam : MonoBehaviour {
 	bool gameend = false;
 	void Update () {
 		if (pause) {
-			// gameend keeps the experience award and scene load to a single time.
+			// gameend keeps the coin deposit, experience award and scene load to a single time.
 			if (GameObject.Find ("player").transform.position.y < this.transform.position.y -aspectset.vertExtent-3  && !gameend) {
 				gameend = true;
+				CoinSystem.deposit();
 				AccessData.addExp(AccessData.typeEXP.expClimb, MinigameInformationUI.score);
 				AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
 			}
