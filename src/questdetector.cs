@@ -92,7 +92,7 @@ public class questdetector: MonoBehaviour {
 				// Each timesget minutes past NextGemTime, after the first, adds one extra payout:
 				// with timesget 15 and 47 minutes, 47/15 - 1 = 2. Below 15 minutes the result is
 				// -1 and is clamped to 0.
-				int Gemadd = (internetdateTime - NextGemTime).Minutes / timesget - 1;
+				int Gemadd = (int)(internetdateTime - NextGemTime).TotalMinutes / timesget - 1;
 				Debug.Log ("CurrentTime :" + internetdateTime.ToString ());
 				Debug.Log ("LastGetTime :" + NextGemTime.ToString ());
 				Debug.Log ("Delta Minutes :" + (internetdateTime - NextGemTime).Minutes);
