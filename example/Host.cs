@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using UnityEngine;
 
@@ -89,6 +90,9 @@ public static class Host
     {
         Engine.Reset();
         UnityEngine.Random.InitState(1);
+        // The game's System.Net requests (CheckInternet) go where WWW's go: WWW_REDIRECT as a proxy.
+        string redirect = Environment.GetEnvironmentVariable("WWW_REDIRECT");
+        if (redirect != null) WebRequest.DefaultWebProxy = new WebProxy(redirect);
         PrefsBefore = new Dictionary<string, object>(PlayerPrefs.All);
         var result = new Result();
         string loaded = null;

@@ -81,7 +81,8 @@ public sealed class LocalServer : IDisposable
 			if (head.Length >= 4 && head[head.Length - 1] == '\n' && head.ToString(head.Length - 4, 4) == "\r\n\r\n") break;
 		}
 		string[] line = head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None)[0].Split(' ');
-		return line.Length >= 2 ? line[1] : null;
+		// a request sent to this server as a proxy names the whole URL
+		return line.Length < 2 ? null : line[1].StartsWith("http://") ? new Uri(line[1]).PathAndQuery : line[1];
 	}
 
 	string Answer(string target, ref int status, ref string type)
