@@ -26,6 +26,8 @@ public static class Program
             if (redirect == null) Environment.SetEnvironmentVariable("WWW_REDIRECT", server.BaseUrl);
             else if (redirect == "none") Environment.SetEnvironmentVariable("WWW_REDIRECT", Offline);
             Console.WriteLine(Host.Run(args[0], seconds));
+            // As Unity does when the game quits.
+            UnityEngine.PlayerPrefs.Save();
         }
         return 0;
     }
