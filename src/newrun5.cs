@@ -34,6 +34,7 @@ public class newrun5: MonoBehaviour {
 		public int rnd;
 	}
 	public class plc:MonoBehaviour {
+		bool over;
 		void OnCollisionEnter2D(Collision2D coll) {
 			if (coll.gameObject.name != "deadtop") {
 				Camera.main.GetComponent<newrun5>().currectrec = coll.gameObject.GetComponent<newrun5.blockrec>();
@@ -44,8 +45,10 @@ public class newrun5: MonoBehaviour {
 				// A ceiling piece hit within 1.6 to the right ends the run only while crushing or
 				// settled (state 3 or 4); a farther one knocks the player back.
 				if (c.gameObject.transform.position.x -gameObject.transform.position.x < 1.6f) {
-					if (Camera.main.GetComponent<newrun5>().state == 3 || Camera.main.GetComponent<newrun5>().state == 4) {
+					if (!over && (Camera.main.GetComponent<newrun5>().state == 3 || Camera.main.GetComponent<newrun5>().state == 4)) {
+						over = true;
 						AccessData.addExp(AccessData.typeEXP.expRun, MinigameInformationUI.score);
+						CoinSystem.deposit();
 						AutoFade.LoadLevel("minigame_endscene", 2f, 2f, Color.white);
 					}
 				} else {
@@ -62,8 +65,10 @@ public class newrun5: MonoBehaviour {
 				// During a crush, touching the ceiling trigger ends the run unless the player is
 				// more than 95 units to its left.
 				if (gameObject.transform.position.x > other.gameObject.transform.position.x -95f ){
-					if (Camera.main.GetComponent<newrun5>().state == 3 || Camera.main.GetComponent<newrun5>().state == 4) {
+					if (!over && (Camera.main.GetComponent<newrun5>().state == 3 || Camera.main.GetComponent<newrun5>().state == 4)) {
+						over = true;
 						AccessData.addExp(AccessData.typeEXP.expRun, MinigameInformationUI.score);
+						CoinSystem.deposit();
 						AutoFade.LoadLevel("minigame_endscene", 2f, 2f, Color.white);
 					}
 				}
