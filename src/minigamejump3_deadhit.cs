@@ -27,6 +27,7 @@ public class minigamejump3_deadhit : MonoBehaviour {
 		if (other.gameObject != player && !other.GetComponent<Rigidbody2D> ().isKinematic && !playerctrl.pause && other.gameObject.name.Equals("coin") == false) {
 			if (other.GetComponent<Rigidbody2D> ().velocity.magnitude > deadspeed) {
                 AccessData.addExp(AccessData.typeEXP.expJump, MinigameInformationUI.score);
+                CoinSystem.deposit();
                 AutoFade.LoadLevel("minigame_endscene", 2, 2f, Color.white);
 				playerctrl.pause = true;
 			}
