@@ -60,8 +60,8 @@ public static class Kit
     {
         var ui = Obj("UI");
         Obj("protect touch", ui);
-        var top = Obj("top", ui);
-        var bottom = Obj("bottom", ui);
+        var top = Obj("top group", ui);
+        var bottom = Obj("bottom group", ui);
         var hud = ui.AddComponent<MinigameInformationUI>();
         hud.UIPosition = MinigameInformationUI.UItype.UI_top;
         hud.topGroup = top;
@@ -71,8 +71,8 @@ public static class Kit
         hud.scoreNumberBottom = Text("score bottom", bottom).gameObject;
         hud.coinNumberBottom = Text("coin bottom", bottom).gameObject;
         play.Key(closeTutorialAt, KeyCode.Return);
-        play.Show("score", () => TextOf("UI/top/score top"));
-        play.Show("coins", () => TextOf("UI/top/coin top"));
+        play.Show("score", () => TextOf("UI/top group/score top"));
+        play.Show("coins", () => TextOf("UI/top group/coin top"));
         return hud;
     }
 
