@@ -3,14 +3,6 @@ using Xunit;
 
 public class ClimbIntAreaTests : GameTest
 {
-    /// <summary>The coins picked up before the game over are in the save, and some were picked up.</summary>
-    static void AssertCoinsBanked(Result r)
-    {
-        float picked = float.Parse(r.Texts["coins picked"]);
-        Assert.True(picked > 0);
-        Assert.Equal(picked, CoinSystem.balance());
-    }
-
     [Fact]
     public void Climb1_CometHitPaysClimbExpBanksCoinsAndEnds()
     {

@@ -9,9 +9,7 @@ public class FlySwimTests : GameTest
         Assert.Equal("minigame_endscene", r.Scene);
         Assert.True(AccessData.getExp(kind) > 0);
         Assert.EndsWith("(paid 1 time)", r.Texts[kind]);
-        float picked = float.Parse(r.Texts["coins picked up"]);
-        Assert.True(picked > 0);
-        Assert.Equal(picked, CoinSystem.balance());
+        AssertCoinsBanked(r);
     }
 
     [Fact]

@@ -17,4 +17,12 @@ public abstract class GameTest : IDisposable
     }
 
     public void Dispose() { Engine.Reset(); }
+
+    /// <summary>Coins were picked up before the game over, and the game over banked them all.</summary>
+    protected static void AssertCoinsBanked(Result r)
+    {
+        float picked = float.Parse(r.Texts["coins picked up"]);
+        Assert.True(picked > 0);
+        Assert.Equal(picked, CoinSystem.balance());
+    }
 }

@@ -487,7 +487,7 @@ public static class ClimbIntAreaScenes
     {
         float start = CoinSystem.balance(), picked = 0;
         bool banked = false;
-        play.Show("coins picked", () => {
+        play.Show("coins picked up", () => {
             if (!banked) picked = Math.Max(picked, CoinSystem.coinInPocket);
             if (!banked && CoinSystem.balance() != start) { banked = true; picked = Math.Max(picked, CoinSystem.balance() - start); }
             return "" + picked;
