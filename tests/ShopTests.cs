@@ -14,7 +14,7 @@ public class ShopTests : GameTest
         // The ad and billing stand-ins and the shop's store connection are static: start each test without them.
         GoogleMobileAdsDemoScript.VideosAvailable = 0;
         GoogleMobileAdsDemoScript.withdraw();
-        StoreStandIn.NextPurchaseSucceeds = false;
+        StoreStandIn.PaidPurchases = 0;
         GemSystem.gemInPocket = 0;
         InAppShop.backScene = "town5";
         DuckCreation.backScene = "town5";
@@ -109,7 +109,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void Wallets_ShortBalancesRefused_UnlimitedGemsOnlyWhileTheKeyExists()
+    public void Wallets_ShortBalancesRefused()
     {
         Assert.False(CoinSystem.withdraw(1));
         Assert.False(GemSystem.withdraw(3));
@@ -119,15 +119,7 @@ public class ShopTests : GameTest
         Assert.True(GemSystem.withdraw(3));
         Assert.Equal(17, GemSystem.balance());
         Assert.Equal(3, GemSystem.gemInPocket);
-
-        GemSystem.unlockgem();
-        Assert.True(GemSystem.withdraw(500000));
-        Assert.Equal(999999, PlayerPrefs.GetFloat("GlobalSave.gem"));
-        PlayerPrefs.SetFloat("GlobalSave.gem", 0);
-        Assert.Equal(999999, GemSystem.balance());
-        GemSystem.resetgem();
-        Assert.False(PlayerPrefs.HasKey("GlobalSave.limitgem"));
-        Assert.False(GemSystem.withdraw(1));
+        Assert.False(GemSystem.withdraw(18));
     }
 
     [Fact]
@@ -149,17 +141,25 @@ public class ShopTests : GameTest
     public void CashShop_OnlyAPaidPurchaseGrants_UnlimitedHidesTheButtons()
     {
         NewStoreConnection();
-        StoreStandIn.NextPurchaseSucceeds = true;
+        StoreStandIn.PaidPurchases = 1;
         var r = Host.Run("Free Ver Cash Shop", 1.5f);
         Assert.Contains("+gem_pack", r.Texts["report"]);
         Assert.Contains("OnPurchaseFailed: FAIL. Product: 'infinity_gem'", r.Texts["report"]);
         Assert.Equal("660", r.Texts["gems shown"]);
         Assert.Equal("shown", r.Texts["purchase buttons"]);
+        Assert.False(PlayerPrefs.HasKey("GlobalSave.limitgem"));
 
-        GemSystem.unlockgem();
+        // Paid unlimited gems: withdrawing is free while the key lasts, resetgem ends it.
+        NewStoreConnection();
+        StoreStandIn.PaidPurchases = 2;
+        Host.Run("Free Ver Cash Shop", 1.5f);
         r = Host.Run("Free Ver Cash Shop", 0.2f);
         Assert.Equal("hidden", r.Texts["purchase buttons"]);
         Assert.Equal("999999", r.Texts["gems shown"]);
+        Assert.True(GemSystem.withdraw(500000));
+        Assert.Equal(999999, GemSystem.balance());
+        GemSystem.resetgem();
+        Assert.False(GemSystem.withdraw(1));
     }
 
     [Fact]

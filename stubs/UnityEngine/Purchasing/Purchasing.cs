@@ -1,13 +1,13 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): a store with the configured products where every purchase answers unpaid (PaymentDeclined), unless a test's own call set StoreStandIn.NextPurchaseSucceeds.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): a store with the configured products where every purchase answers unpaid (PaymentDeclined), unless a test's own call set StoreStandIn.PaidPurchases.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-	// Host-facing (not Unity API): set by a test to let the next purchase succeed; consumed once.
+	// Host-facing (not Unity API): set by a test to let that many of the next purchases succeed.
 	public static class StoreStandIn
 	{
-		public static bool NextPurchaseSucceeds;
+		public static int PaidPurchases;
 	}
 
 	public enum ProductType { Consumable, NonConsumable }
@@ -103,8 +103,8 @@ namespace UnityEngine.Purchasing
 
 		public void InitiatePurchase(Product product)
 		{
-			if (StoreStandIn.NextPurchaseSucceeds) {
-				StoreStandIn.NextPurchaseSucceeds = false;
+			if (StoreStandIn.PaidPurchases > 0) {
+				StoreStandIn.PaidPurchases--;
 				listener.ProcessPurchase(new PurchaseEventArgs(product));
 			} else {
 				listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
