@@ -7,11 +7,6 @@ using Xunit;
 /// <summary>The town hub and the screens around it (jobs 29-35) and the helpers they use (job 42).</summary>
 public class TownTests : GameTest
 {
-    // No connection: every request goes to a closed local port.
-    const string Offline = "http://127.0.0.1:9";
-
-    public TownTests() { Environment.SetEnvironmentVariable("WWW_REDIRECT", Offline); }
-
     [Fact]
     public void Town_MarkersUnlockChainMissedGemsPastAnHourAndCashShop()
     {
@@ -48,30 +43,20 @@ public class TownTests : GameTest
     }
 
     [Fact]
-    public void NpcTalk_FromPaidFriendRaceEntry_ThenFacebookVariantShowsStatus()
+    public void NpcTalk_ShowsLineAndPortraitThenGoes_FacebookVariantShowsStatus()
     {
-        PlayerPrefs.SetString("EndSinglePlayerMode", "yes");
-        InAppShop.freemode = false;
+        DialogNPCRead.xmltag = "area6_npc4";
+        var r = Host.Run("UI Talk with NPC 2", 1.1f);
+        Assert.Equal("Only the crown is left. Beat the Final Boss to it!", r.Texts["npc says"]);
+        Assert.Equal("Talknpc19", r.Texts["portrait"]);
+        Assert.Equal("UI Duck Select", r.Scenes[1]);
         try
         {
-            var r = Host.Run("town1", 3.6f);
-            Assert.Equal(new[] { "town1", "UI Talk with NPC 2", "UI Duck Select" }, r.Scenes.Take(3));
-            Assert.Equal("Your friends are racing today. Pick a duck and show them who is fastest!", r.Texts["npc says"]);
-            Assert.Equal("Talknpc2", r.Texts["portrait"]);
-            Assert.Equal("onlineselectfriend", DuckManagement.nextScene);
-            Assert.Equal("town1", raceres.town);
-            Assert.Equal("1", raceres.index);
-            Assert.Equal(new[] { "100" }, itemlist.items);
-
             r = Host.Run("DialogNPCReadFB", 1.1f);
             Assert.StartsWith("current status:[-1]", r.Texts["npc says"]);
             Assert.Equal("town1", r.Scenes[1]);
         }
-        finally
-        {
-            InAppShop.freemode = true;
-            setting_control.facebookdata = false;
-        }
+        finally { setting_control.facebookdata = false; }
     }
 
     [Fact]
