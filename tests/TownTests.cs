@@ -45,7 +45,9 @@ public class TownTests : GameTest
     [Fact]
     public void NpcTalk_ShowsLineAndPortraitThenGoes_FacebookVariantShowsStatus()
     {
+        // What the town that opens the talk leaves.
         DialogNPCRead.xmltag = "area6_npc4";
+        raceres.town = "town1";
         var r = Host.Run("UI Talk with NPC 2", 1.1f);
         Assert.Equal("Only the crown is left. Beat the Final Boss to it!", r.Texts["npc says"]);
         Assert.Equal("Talknpc19", r.Texts["portrait"]);
