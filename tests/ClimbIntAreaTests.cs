@@ -39,6 +39,7 @@ public class ClimbIntAreaTests : GameTest
         Assert.True(AccessData.getExp(AccessData.typeEXP.expClimb) > 0);
         Assert.Equal(0f, AccessData.oldExp);
         AssertCoinsBanked(r);
+        Assert.Equal("True", r.Texts["rope line drawn to the duck"]);
     }
 
     [Fact]

@@ -212,7 +212,11 @@ public static class ClimbIntAreaScenes
         var player = Kit.Box("player", 0, 0, 0.8f, 0.8f);
         Kit.Body(player, 0f);
         player.AddComponent<DuckSpriteAnimationControl>();
-        Kit.Obj("apoint", null, 0, 4);
+        // The rope drawn from its top to the duck hanging on it.
+        var rope = Kit.Obj("apoint", null, 0, 4);
+        rope.AddComponent<DistanceJoint2D>().connectedBody = player.GetComponent<Rigidbody2D>();
+        var line = rope.AddComponent<LineRenderer>();
+        rope.AddComponent<drawLineAToB>();
         Kit.Obj("bpoint", null, 0, -4);
         for (int i = 5; i <= 7; i++) Kit.Obj("chain " + i, null, 0, i - 6);
         Kit.Obj("wc", null, 0, 50).AddComponent<SpriteRenderer>();
@@ -245,6 +249,7 @@ public static class ClimbIntAreaScenes
         });
         Coins(play);
         play.Show("rope position", () => c4 == null ? null : c4.moveposition.ToString("0"));
+        play.Show("rope line drawn to the duck", () => player == null ? null : "" + (line.GetPosition(1) == player.transform.position));
         play.Show("climb exp", () => "" + AccessData.getExp(AccessData.typeEXP.expClimb));
     }
 

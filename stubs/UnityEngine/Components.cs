@@ -46,6 +46,7 @@ namespace UnityEngine {
 			points[index] = position;
 		}
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public Vector3 GetPosition(int index) { return points[index]; }
 	}
 
 	// Every state lasts one second: normalizedTime grows by deltaTime * speed (stepped by Engine).
