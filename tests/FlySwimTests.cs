@@ -33,6 +33,7 @@ public class FlySwimTests : GameTest
         var r = Host.Run("fly3");
         AssertGameOver(r, AccessData.typeEXP.expFly);
         Assert.True(r.Texts["lanes"].Length > 1);
+        Assert.Equal("0", r.Texts["coins left behind"]);
     }
 
     [Fact]

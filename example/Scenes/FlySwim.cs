@@ -132,7 +132,8 @@ public static class FlySwimScenes
             f3.blockimage[i] = new Sprite();
             Kit.Body(Sprite("bgloop" + i, null), 0, true);
         }
-        Kit.Obj("coindummy", null, 0, -50);
+        // The coin the game clones rides with the camera; its clones are removed once left behind.
+        Kit.Obj("coindummy", cam, 0, -50).AddComponent<coinremove2>();
         var player = Kit.Box("player", 0, 0, 0.8f, 0.8f);
         Kit.Body(player, 0);
         Kit.Obj("DuckMaster", player);
@@ -165,6 +166,8 @@ public static class FlySwimScenes
             }
             return lanes;
         });
+        play.Show("coins left behind", () => cam == null ? null : "" + UnityEngine.Object.FindObjectsOfType<CoinSystem.CoinHitClass>()
+            .Count(c => c.transform.position.x < cam.transform.position.x - aspectset.horzExtent - 11));
         Paid(play, AccessData.typeEXP.expFly);
     }
 
