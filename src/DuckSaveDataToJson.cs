@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -59,36 +58,7 @@ public class DuckSaveDataToJson {
 		AllDuckData all = JsonUtility.FromJson<AllDuckData>(json);
 		DuckData d = Array.Find(all.duckData, x => x.id == duckId);
 		GameObject duck = new GameObject(ownerId + "_duck" + duckId);
-		Color body = toColor(d.bodyColor);
-		part(duck, "body", null, body, true);
-		part(duck, "textureBody", "duck_texture/duck_texture" + d.texture, toColor(d.textureColor), d.costume == 0);
-		part(duck, "costume", "duck_costume/duck_costume" + d.costume, Color.white, d.costume != 0);
-		// hair takes the body colour; a hat hides the hair
-		part(duck, "hair", "duck_hair/duck_hair" + d.hair, body, d.hair != 0 && d.hat == 0);
-		part(duck, "hat", "duck_hat/duck_hat" + d.hat, Color.white, d.hat != 0);
-		part(duck, "eyeBack", "duck_eye/duck_eye" + d.eye + "_back", Color.white, true);
-		part(duck, "eyeFront", "duck_eye/duck_eye" + d.eye + "_front", toColor(d.eyeColor), true);
+		duck.AddComponent<DuckSpriteManagement>().dress(d.hair, d.hat, d.costume, d.eye, d.texture, d.bodyColor, d.textureColor, d.eyeColor);
 		return duck;
-	}
-
-	static void part (GameObject duck, string name, string art, Color color, bool show) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = duck.transform;
-		SpriteRenderer sr = go.AddComponent<SpriteRenderer>();
-		if (art != null) {
-			Texture2D tex = Resources.Load("duck_animator/" + art) as Texture2D;
-			sr.sprite = Sprite.Create(tex, new Rect(0, 0, 120, 120), new Vector2(0.5f, 0.5f));
-		}
-		sr.color = color;
-		go.SetActive(show);
-	}
-
-	// "r,g,b,a" as the creation screen writes it; white when the duck has none.
-	static Color toColor (string rgba) {
-		if (string.IsNullOrEmpty(rgba))
-			return Color.white;
-		string[] v = rgba.Split(',');
-		return new Color(float.Parse(v[0], CultureInfo.InvariantCulture), float.Parse(v[1], CultureInfo.InvariantCulture),
-			float.Parse(v[2], CultureInfo.InvariantCulture), float.Parse(v[3], CultureInfo.InvariantCulture));
 	}
 }

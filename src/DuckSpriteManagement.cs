@@ -1,35 +1,38 @@
 using UnityEngine;
 
 /// <summary>
-/// Dresses this object as a saved duck: its child sprites body, textureBody, costume, eyeBack,
-/// eyeFront, hair and hat (made when missing) take the look that DuckCreator saved under
-/// "duckData&lt;id&gt;_...", with the same art and sprite sizes as the creation screen.
+/// Dresses this object as a duck: its child sprites body, textureBody, costume, eyeBack, eyeFront,
+/// hair and hat (made when missing) take the look that DuckCreator saved under
+/// "duckData&lt;id&gt;_..." or a friend's synced look, with the art and sprite sizes of the
+/// creation screen.
 /// </summary>
 public class DuckSpriteManagement : MonoBehaviour {
 
 	public void spriteRefresh (string duckId, float scale) {
 		string key = "duckData" + duckId;
-		int hairId = getInt (key + "_hair", 0);
-		int hatId = getInt (key + "_hat", 0);
-		int costumeId = getInt (key + "_costume", 0);
-		int eyeId = getInt (key + "_eye", 1);
-		int textureId = getInt (key + "_texture", 1);
-		Color bodyColor = getColor (key + "_bodyColor");
+		dress (getInt (key + "_hair", 0), getInt (key + "_hat", 0), getInt (key + "_costume", 0), getInt (key + "_eye", 1),
+			getInt (key + "_texture", 1), PlayerPrefs.GetString (key + "_bodyColor"), PlayerPrefs.GetString (key + "_textureColor"),
+			PlayerPrefs.GetString (key + "_eyeColor"));
+		transform.localScale = new Vector3 (scale, scale, scale);
+	}
 
+	/// <summary>
+	/// Dresses this object with that look; colours are "r,g,b,a" strings.
+	/// </summary>
+	public void dress (int hairId, int hatId, int costumeId, int eyeId, int textureId, string body, string textureColor, string eyeColor) {
+		Color bodyColor = toColor (body);
 		part ("body", null, 0, 0).color = bodyColor;
 		// Pattern and costume never show together, nor do hair and hat, as on the creation screen.
 		SpriteRenderer texture = part ("textureBody", "duck_animator/duck_texture/duck_texture" + textureId, 148, 132);
-		texture.color = getColor (key + "_textureColor");
+		texture.color = toColor (textureColor);
 		texture.gameObject.SetActive (costumeId == 0);
 		part ("costume", costumeId == 0 ? null : "duck_animator/duck_costume/duck_costume" + costumeId, 320, 168).gameObject.SetActive (costumeId != 0);
 		part ("eyeBack", "duck_animator/duck_eye/duck_eye" + eyeId + "_back", 120, 120);
-		part ("eyeFront", "duck_animator/duck_eye/duck_eye" + eyeId + "_front", 120, 120).color = getColor (key + "_eyeColor");
+		part ("eyeFront", "duck_animator/duck_eye/duck_eye" + eyeId + "_front", 120, 120).color = toColor (eyeColor);
 		SpriteRenderer hair = part ("hair", hairId == 0 ? null : "duck_animator/duck_hair/duck_hair" + hairId, 256, 220);
 		hair.color = bodyColor;
 		hair.gameObject.SetActive (hairId != 0 && hatId == 0);
 		part ("hat", hatId == 0 ? null : "duck_animator/duck_hat/duck_hat" + hatId, 256, 220).gameObject.SetActive (hatId != 0);
-
-		transform.localScale = new Vector3 (scale, scale, scale);
 	}
 
 	static int getInt (string key, int none) {
@@ -60,11 +63,11 @@ public class DuckSpriteManagement : MonoBehaviour {
 	/// "r,g,b,a" as DuckCreation writes it, white when unset; an alpha above 1 (the 255 of a
 	/// default body) is opaque.
 	/// </summary>
-	static Color getColor (string key) {
-		if (!PlayerPrefs.HasKey (key)) {
+	static Color toColor (string rgba) {
+		if (string.IsNullOrEmpty (rgba)) {
 			return Color.white;
 		}
-		string[] c = PlayerPrefs.GetString (key).Split (',');
+		string[] c = rgba.Split (',');
 		float[] v = new float[4];
 		for (int i = 0; i < 4; i++) {
 			v[i] = float.Parse (c[i], System.Globalization.CultureInfo.InvariantCulture);
