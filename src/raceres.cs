@@ -74,8 +74,8 @@ public class raceres : MonoBehaviour {
             // reward is given for it.
             if (index != "-1") {
                 PlayerPrefs.SetString(town + "Quest" + index, "pass");
-                // Each key or ticket entry is granted only the first time, because the HasKey
-                // check blocks repeats. Any other entry is read as a coin amount.
+                // Each key or ticket entry is granted only the first time; one the save already
+                // holds gives nothing. Any other entry is read as a coin amount.
                 for (int x = 0; x < itemlist.items.Length; x++) {
                     if (itemlist.items[x] == "key1" && !PlayerPrefs.HasKey("key1")) {
                         PlayerPrefs.SetString("key1", "ok");
@@ -106,6 +106,8 @@ public class raceres : MonoBehaviour {
                     }
                     else if (itemlist.items[x] == "ticket6" && !PlayerPrefs.HasKey("ticket6")) {
                         PlayerPrefs.SetString("ticket6", "ok");
+                    }
+                    else if (PlayerPrefs.HasKey(itemlist.items[x])) {
                     }
                     else {
                         try {
