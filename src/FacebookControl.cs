@@ -21,11 +21,11 @@ public class FacebookControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The session's friends, kept in the prefs (FBUserContainer.Save); a session that has fetched
-	/// none gives the kept list.
+	/// The session's friends, kept in the prefs (FBUserContainer.Save); a session that has not
+	/// fetched its friends (signed in with autofriendlist) gives the kept list.
 	/// </summary>
 	public FBUserContainer GetFriendData () {
-		if (ElneLio.mfb.friends.Count == 0 && PlayerPrefs.HasKey("FBUsers"))
+		if (!(ElneLio.mfb.status == 1 && ElneLio.mfb.autofriendlist) && PlayerPrefs.HasKey("FBUsers"))
 			return FBUserContainer.Load();
 		FBUserContainer list = new FBUserContainer();
 		list.FBUsers = ElneLio.mfb.friends.ToArray();
