@@ -6,8 +6,7 @@ using UnityEngine;
 /// collider). The course triggers set its flags and this Update acts on them by setting the body's
 /// velocity: it waits for the start countdown, runs right at its duck's run speed (swim speed in
 /// water), climbs a wall at its climb speed, waits jumpdelay and then leaps, waits warpdelay and
-/// then moves to warpto, and stops for good once stand is set at the finish. Gravity pulls it
-/// back down to the height it started at, which is its ground.
+/// then moves to warpto, and stops for good once stand is set at the finish.
 /// </summary>
 public class PlayerClass : MonoBehaviour {
 
@@ -42,30 +41,55 @@ public class PlayerClass : MonoBehaviour {
 	/// </summary>
 	public float boostspeed = 2;
 
+	/// <summary>
+	/// The run, swim and climb speeds this racer races at.
+	/// </summary>
+	public tournamentducksetting.duckparam duck;
+
 	static List<PlayerClass> racers = new List<PlayerClass> ();
-	float ground;
 
 	/// <summary>
 	/// Racers take the ducks of the current race's map in the order they were spawned; spawned
 	/// racers beyond its ducks leave the race. The racer the race camera follows is the
-	/// player's own ("YOU").
+	/// player's own ("YOU"): it races at the speeds the save's training gives. In a friend race
+	/// the first other racer is the friend's picked duck, at the speeds of that duck's exp.
 	/// </summary>
 	void Start () {
 		racers.RemoveAll (r => r == null);
 		duckindex = racers.Count;
 		racers.Add (this);
 		mapindex = tournamentlist.currentindex - 1;
-		ground = transform.position.y;
 		if (duckindex >= tournamentducksetting.currentmapdata[mapindex].duck.Length) {
 			picture.SetActive (false);
 			gameObject.SetActive (false);
 			return;
 		}
-		playername = Camera.main.GetComponent<CameraClass> ().m_look == gameObject ? "YOU" : "DUCK " + (duckindex + 1);
+		GameObject look = Camera.main.GetComponent<CameraClass> ().m_look;
+		playername = look == gameObject ? "YOU" : "DUCK " + (duckindex + 1);
+		duck = tournamentducksetting.currentmapdata[mapindex].duck[duckindex];
+		if (playername == "YOU") {
+			duck = speeds (AccessData.getAttVal (AccessData.typeEXP.expRun), AccessData.getAttVal (AccessData.typeEXP.expSwim),
+				AccessData.getAttVal (AccessData.typeEXP.expClimb));
+		} else if (tournamentducksetting.sfriendduck && racers.Find (r => r.gameObject != look) == this) {
+			// matchData holds the friend's duck's exp in status order: run, jump, swim, fly, climb, ...
+			float[] exp = onlineselectfriendCtrl.matchData;
+			duck = speeds (AccessData.getAttVal (AccessData.ExptoLevel (exp[0]), AccessData.typeEXP.expRun),
+				AccessData.getAttVal (AccessData.ExptoLevel (exp[2]), AccessData.typeEXP.expSwim),
+				AccessData.getAttVal (AccessData.ExptoLevel (exp[4]), AccessData.typeEXP.expClimb));
+			Destroy (picture);
+			picture = DuckSaveDataToJson.newDuckByJson (onlineselectfriendCtrl.matchDuck, onlineselectfriendCtrl.matchID, onlineselectfriendCtrl.matchFacebook);
+		}
+	}
+
+	static tournamentducksetting.duckparam speeds (float run, float swim, float climb) {
+		tournamentducksetting.duckparam d = new tournamentducksetting.duckparam ();
+		d.run = run;
+		d.swim = swim;
+		d.climb = climb;
+		return d;
 	}
 
 	void Update () {
-		tournamentducksetting.duckparam duck = tournamentducksetting.currentmapdata[mapindex].duck[duckindex];
 		Rigidbody2D rb = GetComponent<Rigidbody2D> ();
 		Vector2 v = rb.velocity;
 		DuckSpriteAnimationControl.ActingList act = DuckSpriteAnimationControl.ActingList.run;
@@ -79,9 +103,7 @@ public class PlayerClass : MonoBehaviour {
 			warpdelay -= Time.deltaTime;
 			if (warpdelay <= 0) {
 				warp = false;
-				// It lands standing at the target, whose height becomes its ground.
 				Vector3 p = warpto.transform.position;
-				ground = p.y;
 				transform.position = new Vector3 (p.x, p.y, transform.position.z);
 			}
 		} else if (wall) {
@@ -117,11 +139,6 @@ public class PlayerClass : MonoBehaviour {
 			}
 		}
 
-		// Landing: the body falls no lower than its ground.
-		if (!wall && v.y <= 0 && transform.position.y <= ground) {
-			transform.position = new Vector3 (transform.position.x, ground, transform.position.z);
-			v.y = 0;
-		}
 		rb.velocity = v;
 
 		if (roll > 0) {

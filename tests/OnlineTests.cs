@@ -49,6 +49,11 @@ public class OnlineTests : GameTest, IDisposable
         Assert.Equal("Cat", PlayerPrefs.GetString("FB_friend.name.1"));
         Assert.Equal("Cat", FBUserContainer.Load().FBUsers[1].name);
         Assert.Equal("UI Duck Select", r.Scenes[1]);
+
+        // Another user with no friends, on the same save, gets none of Ann's.
+        SignIn("4004", "Dan", "");
+        r = Host.Run("LogInInterface", 4f);
+        Assert.Equal("", r.Texts["friend list"]);
     }
 
     [Fact]
@@ -67,7 +72,7 @@ public class OnlineTests : GameTest, IDisposable
         PlayerPrefs.SetString("FB_friend.id.0", "2002");
         PlayerPrefs.SetString("FB_friend.name.0", "Bob");
         PlayerPrefs.SetString("FB_friend.pic.0", "http://facebook-pictures.invalid/2002/picture");
-        var r = Host.Run("onlineselectfriend", 2.1f);
+        var r = Host.Run("onlineselectfriend", 2.5f);
         Assert.Equal("2002:Bob (picture loaded)", r.Texts["friends"]);
         Assert.Equal("Bob 's Duck", r.Texts["heading"]);
         // Equal stats: the later duck wins.
@@ -77,5 +82,7 @@ public class OnlineTests : GameTest, IDisposable
         Assert.Equal("2002 duck 1", r.Texts["match"]);
         Assert.Equal("50", r.Texts["gold for a win"]);
         Assert.StartsWith("area_", r.Scenes[1]);
+        // The first rival races as the friend's picked duck, at the speeds of its levels (run 10).
+        Assert.StartsWith("DUCK 1 (2002_duck1): 2.22/2.05/2.05, DUCK 2 (duck_rotate_able(Clone)): 2.07/", r.Texts["race 1 racers (picture: run/swim/climb speeds)"]);
     }
 }

@@ -4,9 +4,13 @@ using Xunit;
 /// <summary>The tournament lobby and its races (36), a race course (37), a race result (38), the boss race launcher (39).</summary>
 public class TournamentTests : GameTest
 {
+    const string Racers = "race 1 racers (picture: run/swim/climb speeds)";
+
     [Fact]
     public void Lobby_TeamNameThenThreeRacesToTheTournamentResult()
     {
+        // The team's duck is run trained.
+        AccessData.setExp(AccessData.typeEXP.expRun, 1000000);
         var r = Host.Run("tournamentbotton");
         Assert.Equal(new[] { "tournamentbotton", "tournamentname", "area_1_run_4", "raceresult", "area_1_run_5", "raceresult", "area_1_run_6", "raceresult", "tournamentresult" }, r.Scenes);
         Assert.Equal(3, r.Texts["team names"].Split(" -> ").Length);
@@ -21,9 +25,15 @@ public class TournamentTests : GameTest
     [Fact]
     public void Race_ZonesBoostAndFinishRankTheRacersThenTheResult()
     {
+        // An untrained duck races at the lowest speeds; the save's run training makes YOU faster.
+        var untrained = Host.Run("area_2_run_1", 23f);
+        Assert.EndsWith("YOU (duck_rotate_able(Clone)): 2.05/2.05/2.05", untrained.Texts[Racers]);
+        Assert.Equal(5, tournamentducksetting.teamrank[0]);
+        AccessData.setExp(AccessData.typeEXP.expRun, 1000000);
         var r = Host.Run("area_2_run_1", 23f);
+        Assert.EndsWith("YOU (duck_rotate_able(Clone)): 5.61/2.05/2.05", r.Texts[Racers]);
         Assert.Equal(new[] { "area_2_run_1", "raceresult" }, r.Scenes);
-        Assert.Equal("wait, run, jump, leap, wall, leap, run, swim, run, warp, run, finish", r.Texts["race 1 YOU"]);
+        Assert.Equal("stand, run, stand, jumpWing, climbRope_up, jumpWing, run, diveLoop, run, stand, run, stand", r.Texts["race 1 YOU"]);
         Assert.Equal("3 s: nothing, 7 s: boost (vfx shown), 9 s: nothing", r.Texts["race 1 boost taps"]);
         Assert.EndsWith("on YOU", r.Texts["race 1 camera"]);
         Assert.Equal("YOU, DUCK 4, DUCK 5, DUCK 2, DUCK 3, DUCK 1", r.Texts["race 1 finish order"]);
@@ -40,6 +50,10 @@ public class TournamentTests : GameTest
         Assert.Equal("ok", PlayerPrefs.GetString("ticket3"));
         Assert.Equal(250, CoinSystem.balance());
         Assert.Equal("town2", r.Scene);
+        // A repeat win: the key and ticket are held, and the flat 60 shown is all that is paid.
+        r = Host.Run("raceresult");
+        Assert.Equal("60", r.Texts["result 1 coins won"]);
+        Assert.Equal(310, CoinSystem.balance());
     }
 
     [Fact]

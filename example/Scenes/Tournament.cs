@@ -119,12 +119,25 @@ public static class TournamentScenes
         warp.warpTo = Kit.Obj("warp exit", null, 33, 0);
         Kit.Box("finish line", 40.5f, 5, 1, 12, true).AddComponent<RunChecker>();
 
+        // Unity's part: contact with the course. A racer lands on its lane (the start point's height
+        // plus its spawn index) and, once warped, on the warp exit's height.
+        var warped = new HashSet<PlayerClass>();
+        play.EachFrame(() => {
+            foreach (var pc in UnityEngine.Object.FindObjectsOfType<PlayerClass>()) {
+                if (pc.warp) warped.Add(pc);
+                float ground = warped.Contains(pc) ? pc.warpto.transform.position.y : start.transform.position.y + pc.duckindex;
+                var rb = pc.GetComponent<Rigidbody2D>();
+                if (pc.wall || rb.velocity.y > 0 || pc.transform.position.y > ground) continue;
+                pc.transform.position = new Vector3(pc.transform.position.x, ground, pc.transform.position.z);
+                rb.velocity = new Vector2(rb.velocity.x, 0);
+            }
+        });
         // Unity's part: a warp effect's animation event removes it when its clip (1 s) has played.
         play.EachFrame(() => {
             foreach (var w in UnityEngine.Object.FindObjectsOfType<WarpAnimate>())
                 if (w.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime >= 1) w.RemoveSelfEX();
         });
-        // What each racer does as its flags say, the countdowns' states and the warp effects, in order.
+        // What each racer's picture acts, the countdowns' states and the warp effects, in order.
         var log = new Dictionary<PlayerClass, List<string>>();
         var counts = new Dictionary<string, List<string>> { { "start", new List<string>() }, { "end", new List<string>() } };
         var fx = new HashSet<WarpAnimate>();
@@ -154,7 +167,8 @@ public static class TournamentScenes
         foreach (var n in new[] { "YOU", "DUCK 1", "DUCK 2", "DUCK 3", "DUCK 4", "DUCK 5" })
             play.Show(race + n, () => { var pc = log.Keys.FirstOrDefault(p => (object)p != null && p.playername == n); if ((object)pc == null) return null; track(); return string.Join(", ", log[pc]); });
         play.Show(race + "warp effects", () => fx.Count + " shown, " + fx.Count(f => f == null) + " removed by their animation event");
-        play.Show(race + "run speeds", () => Speeds(tournamentlist.currentindex - 1));
+        play.Show(race + "racers (picture: run/swim/climb speeds)", () => string.Join(", ", log.Keys.Where(p => (object)p != null && p.duck != null)
+            .Select(p => p.playername + " (" + p.picture.name + "): " + P(p.duck.run) + "/" + P(p.duck.swim) + "/" + P(p.duck.climb))));
         play.Show(race + "camera", When(play, () => {
             var you = UnityEngine.Object.FindObjectsOfType<PlayerClass>().First(p => p.playername == "YOU").transform.position;
             var c = Camera.main.transform.position;
@@ -299,15 +313,19 @@ public static class TournamentScenes
     static void SeedTeam()
     {
         string[][] looks = { new[] { "Puddles", "2", "1", "0", "0", "1,0.85,0.2,1" }, new[] { "Ripple", "1", "0", "3", "0", "0.9,0.9,0.9,1" }, new[] { "Splash", "3", "0", "0", "2", "0.6,0.8,1,1" } };
+        DuckCreator.loadData();
         for (int i = 0; i < 3; i++) {
-            string key = "duckData" + i;
-            if (PlayerPrefs.HasKey(key + "_name")) continue;
-            PlayerPrefs.SetString(key + "_name", looks[i][0]);
-            PlayerPrefs.SetInt(key + "_eye", int.Parse(looks[i][1]));
-            PlayerPrefs.SetInt(key + "_hat", int.Parse(looks[i][2]));
-            PlayerPrefs.SetInt(key + "_hair", int.Parse(looks[i][3]));
-            PlayerPrefs.SetInt(key + "_costume", int.Parse(looks[i][4]));
-            PlayerPrefs.SetString(key + "_bodyColor", looks[i][5]);
+            if (DuckCreator.duckGroupData[i] != -1) continue;
+            DuckCreator.currentSelectName = looks[i][0];
+            DuckCreator.currentSelectEye = int.Parse(looks[i][1]);
+            DuckCreator.currentSelectHat = int.Parse(looks[i][2]);
+            DuckCreator.currentSelectHair = int.Parse(looks[i][3]);
+            DuckCreator.currentSelectcostume = int.Parse(looks[i][4]);
+            DuckCreator.currentSelectBodyColor = looks[i][5];
+            DuckCreator.currentSelectTexture = 1;
+            DuckCreator.currentSelectEyecolor = "";
+            DuckCreator.currentSelecttextureColor = "";
+            DuckCreator.saveToPlayerPrefs();
         }
         for (int n = 1; n <= 6; n++)
             foreach (var p in new[] { "duck_texture/duck_texture" + n, "duck_costume/duck_costume" + n, "duck_eye/duck_eye" + n + "_back",
@@ -335,14 +353,8 @@ public static class TournamentScenes
 
     static string Doing(PlayerClass pc)
     {
-        if (pc.stand) return "finish";
-        if (RunChecker.delaystart > 0) return "wait";
-        if (pc.warp) return "warp";
-        if (pc.wall) return "wall";
-        if (pc.jump) return "jump";
-        if (pc.jumpspeedduration > 0) return "leap";
-        if (pc.swim) return "swim";
-        return "run";
+        var act = pc.picture.GetComponent<DuckSpriteAnimationControl>();
+        return act == null ? "stand" : act.acting.ToString();
     }
 
     static void Add(List<string> l, string s) { if (l.Count == 0 || l.Last() != s) l.Add(s); }
