@@ -132,7 +132,7 @@ public class MinigameRun4GameSystem : MonoBehaviour
                         Debug.Log("i=" + i + "/ n=" + n);
                         if(i != n)
                         {
-                            coin = GameObject.Find(lastObstacle.name + "coin" + i);
+                            coin = GameObject.Find(lastObstacle.name + "/coin" + i);
                             Destroy(coin);
                         }
                     }
@@ -143,7 +143,7 @@ public class MinigameRun4GameSystem : MonoBehaviour
                     print("no coin");
                     for (int i=6; i>0; i--)
                     {
-                        coin = GameObject.Find(lastObstacle.name + "coin" + i);
+                        coin = GameObject.Find(lastObstacle.name + "/coin" + i);
                         Destroy(coin);
                     }
                     Debug.Log("--------------------");

@@ -38,6 +38,8 @@ public class RunJumpTests : GameTest
         Assert.True(int.Parse(r.Texts["jumps"]) > 1);
         Assert.True(RunExp() > 0);
         Assert.True(CoinSystem.balance() > 0);
+        // An obstacle keeps one of its six coins, or none.
+        Assert.Equal("1", r.Texts["most coins on an obstacle"]);
     }
 
     [Fact]

@@ -140,7 +140,14 @@ public static class RunJumpScenes
         float vy = 0;
         play.EachFrame(() => { if (player != null) { if (rb.velocity.y > vy + 10) jumps++; vy = rb.velocity.y; } });
         for (int i = 0; i < 60; i++) play.Key(1.5f + i * (1.6f + 0.3f * (i % 3)), KeyCode.Space);
+        // The most coins an obstacle kept when the game made it.
+        int most = 0;
+        play.EachFrame(() => {
+            foreach (var o in UnityEngine.Object.FindObjectsOfType<MinigameRun4Obstacle>())
+                if (o.name.StartsWith("obs")) most = Math.Max(most, Enumerable.Range(0, o.transform.childCount).Count(i => o.transform.GetChild(i).name.StartsWith("coin")));
+        });
         play.Show("jumps", () => "" + jumps);
+        play.Show("most coins on an obstacle", () => "" + most);
         play.Show("run exp", () => "" + AccessData.getExp(AccessData.typeEXP.expRun));
     }
 
