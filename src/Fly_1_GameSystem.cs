@@ -57,7 +57,7 @@ public class Fly_1_GameSystem : MonoBehaviour {
 	private float camWidth;
 
 	GameObject foodzone;
-	private bool allowGameover;
+	private bool gameend;
 	
 	public void reduceCountFood(){
 		countFood--;
@@ -131,15 +131,15 @@ public class Fly_1_GameSystem : MonoBehaviour {
 		Vector3 pos1 = duck.transform.position;
 		Vector3 pos2 = Camera.main.transform.position;
 		// The camera only follows upward. If the duck falls more than 7 below the camera the run
-		// ends; allowGameover makes it pay only once.
+		// ends; gameend makes it pay only once.
 		if(pos2.y-pos1.y<distanceCameraAndDuck){
 			pos1.x = 0;
 			pos1.y = pos1.y + distanceCameraAndDuck;
 			pos1.z = -10;
 
 			Camera.main.transform.position = pos1;
-		}else if(pos2.y-pos1.y>7 && !allowGameover){
-			allowGameover = true;
+		}else if(pos2.y-pos1.y>7 && !gameend){
+			gameend = true;
 			AccessData.addExp(AccessData.typeEXP.expFly, score);
 			CoinSystem.deposit();
 			AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
