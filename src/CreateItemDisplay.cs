@@ -34,22 +34,7 @@ public class CreateItemDisplay : MonoBehaviour {
 			cb.detail = item.detail;
 			cb.price = item.price;
 			cb.payby = item.payby;
-			cb.color = toColor (item.color);
+			cb.color = DuckSpriteManagement.toColor (item.color);
 		}
-	}
-
-	/// <summary>
-	/// An item without a colour is white.
-	/// </summary>
-	static Color toColor (string s) {
-		if (string.IsNullOrEmpty (s)) {
-			return Color.white;
-		}
-		string[] c = s.Split (',');
-		float[] v = { 1, 1, 1, 1 };
-		for (int i = 0; i < c.Length && i < 4; i++) {
-			v[i] = float.Parse (c[i], System.Globalization.CultureInfo.InvariantCulture);
-		}
-		return new Color (v[0], v[1], v[2], v[3]);
 	}
 }

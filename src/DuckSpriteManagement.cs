@@ -60,10 +60,10 @@ public class DuckSpriteManagement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// "r,g,b,a" as DuckCreation writes it, white when unset; an alpha above 1 (the 255 of a
+	/// "r,g,b,a" as DuckCreation writes it (and the shop lists its items), white when unset; an alpha above 1 (the 255 of a
 	/// default body) is opaque.
 	/// </summary>
-	static Color toColor (string rgba) {
+	public static Color toColor (string rgba) {
 		if (string.IsNullOrEmpty (rgba)) {
 			return Color.white;
 		}
