@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Acting of one duck rig. setPlay switches the duck to an acting and, when the duck has an
-/// Animator, plays the state of the same name. showWing and showHurtEye choose the wing and the
-/// hurt-eye sprites.
+/// Animator, plays the state of the same name. showWing and showHurtEye are flags its callers set
+/// for the wing and the hurt eye.
 /// </summary>
 public class DuckSpriteAnimationControl : MonoBehaviour {
 
@@ -13,7 +13,6 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
 	}
 
 	public ActingList acting = ActingList.stand;
-	public int mode = 0;
 	public bool showWing = false;
 	public bool showHurtEye = false;
 	private bool played = false;
@@ -36,7 +35,6 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
 			return;
 		ctrl.played = true;
 		ctrl.acting = act;
-		ctrl.mode = mode;
 		if (anim != null)
 			anim.Play(act.ToString(), -1, 0f);
 	}

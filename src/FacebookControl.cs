@@ -16,10 +16,6 @@ public class FacebookControl : MonoBehaviour {
 		facebookid = ElneLio.mfb.id;
 	}
 
-	void Update () {
-		facebookid = ElneLio.mfb.id;
-	}
-
 	/// <summary>
 	/// The session's friends, kept in the prefs (FBUserContainer.Save); a session that has not
 	/// fetched its friends (signed in with autofriendlist) gives the kept list.

@@ -1,5 +1,5 @@
 // Stand-in for the Facebook sign-in service behind the game's wrappers: it signs in only the user
-// given by the settings FB_USER_ID (and FB_USER_NAME), with the friends of FB_FRIENDS
+// given by the setting FB_USER_ID, with the friends of FB_FRIENDS
 // ("id:name,id:name"), and fails (status -1) when FB_USER_ID is not set.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ using EvteVan.Facebook;
 public class MadFaceBook : MonoBehaviour {
 
 	public string id = "no user";
-	public string username = string.Empty;
 	public int status = -1;
 	// fetch the friend list right after the sign-in
 	public bool autofriendlist = false;
@@ -33,9 +32,8 @@ public class MadFaceBook : MonoBehaviour {
 			return;
 		}
 		id = userId;
-		username = Environment.GetEnvironmentVariable("FB_USER_NAME") ?? userId;
 		status = 1;
-		Debug.Log("Facebook: signed in " + id + " (" + username + ")");
+		Debug.Log("Facebook: signed in " + id);
 		if (autofriendlist)
 			fetchFriends();
 	}

@@ -12,21 +12,20 @@ public class OnlineTests : GameTest, IDisposable
     public OnlineTests()
     {
         Environment.SetEnvironmentVariable("WWW_REDIRECT", server.BaseUrl);
-        SignIn(null, null, null);
+        SignIn(null, null);
     }
 
     public new void Dispose()
     {
         base.Dispose();
-        SignIn(null, null, null);
+        SignIn(null, null);
         server.Dispose();
     }
 
     /// <summary>The sign-in settings: the user and friends the sign-in stand-in signs in.</summary>
-    static void SignIn(string id, string name, string friends)
+    static void SignIn(string id, string friends)
     {
         Environment.SetEnvironmentVariable("FB_USER_ID", id);
-        Environment.SetEnvironmentVariable("FB_USER_NAME", name);
         Environment.SetEnvironmentVariable("FB_FRIENDS", friends);
     }
 
@@ -38,7 +37,7 @@ public class OnlineTests : GameTest, IDisposable
         Assert.Equal("hidden", r.Texts["start button"]);
         Assert.False(PlayerPrefs.HasKey("FB_friend.count"));
 
-        SignIn("1001", "Ann", "2002:Bob,3003:Cat");
+        SignIn("1001", "2002:Bob,3003:Cat");
         AccessData.setExp(AccessData.typeEXP.expRun, 500);
         r = Host.Run("LogInInterface", 4f);
         Assert.Equal("hidden", r.Texts["log-in button"]);
@@ -51,7 +50,7 @@ public class OnlineTests : GameTest, IDisposable
         Assert.Equal("UI Duck Select", r.Scenes[1]);
 
         // Another user with no friends, on the same save, gets none of Ann's.
-        SignIn("4004", "Dan", "");
+        SignIn("4004", "");
         r = Host.Run("LogInInterface", 4f);
         Assert.Equal("", r.Texts["friend list"]);
     }
@@ -60,7 +59,7 @@ public class OnlineTests : GameTest, IDisposable
     public void FriendRace_ShowsTheDucksTheFriendSyncedPicksTheStrongestAndLoadsARace()
     {
         // The friend's game: two ducks, run trained, synced by the log-in as the friend.
-        SignIn("2002", "Bob", "");
+        SignIn("2002", "");
         PlayerPrefs.SetString("duckData0_name", "Puddles");
         PlayerPrefs.SetString("duckData1_name", "Breeze");
         AccessData.setExp(AccessData.typeEXP.expRun, 900);

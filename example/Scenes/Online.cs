@@ -9,7 +9,7 @@ using ZenriTec.LogIn;
 /// <summary>
 /// Builders of the online screens: the Facebook log-in that syncs the save with the game's server
 /// (job 40) and the friend race (job 41). Both talk to the local server through WWW_REDIRECT; the
-/// sign-in signs in the user of the settings FB_USER_ID / FB_USER_NAME / FB_FRIENDS, and fails
+/// sign-in signs in the user of the settings FB_USER_ID / FB_FRIENDS, and fails
 /// when FB_USER_ID is unset. Their data files are in Assets/Online/.
 /// </summary>
 public static class OnlineScenes
