@@ -40,6 +40,7 @@ public class ClimbIntAreaTests : GameTest
         Assert.Equal(0f, AccessData.oldExp);
         AssertCoinsBanked(r);
         Assert.Equal("True", r.Texts["rope line drawn to the duck"]);
+        Assert.NotEqual("50", r.Texts["rope position"]);
     }
 
     [Fact]
@@ -47,6 +48,8 @@ public class ClimbIntAreaTests : GameTest
     {
         var r = Host.Run("climbing_6");
         Assert.Equal("minigame_endscene", r.Scene);
+        // From lane 3 the first Left steers the duck to lane 2.
+        Assert.Equal("3 2", r.Texts["lanes reached"]);
         Assert.True(AccessData.getExp(AccessData.typeEXP.expClimb) > 0);
     }
 

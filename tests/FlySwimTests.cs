@@ -76,6 +76,8 @@ public class FlySwimTests : GameTest
     [Fact]
     public void Swim8_TouchingTheBubbleEdgePaysSwimExp()
     {
-        AssertGameOver(Host.Run("swim_8"), AccessData.typeEXP.expSwim);
+        var r = Host.Run("swim_8");
+        AssertGameOver(r, AccessData.typeEXP.expSwim);
+        Assert.Equal("yes", r.Texts["duck rose"]);
     }
 }

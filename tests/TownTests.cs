@@ -28,6 +28,7 @@ public class TownTests : GameTest
             Assert.Contains("quest5 hidden", r.Texts["quest markers"]);
             Assert.Equal("Free Ver Cash Shop", r.Scenes[1]);
             Assert.Equal("town1", InAppShop.backScene);
+            Assert.Equal("removed", r.Texts["no-internet overlay"]);
         }
     }
 

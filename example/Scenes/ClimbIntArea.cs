@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -282,7 +283,13 @@ public static class ClimbIntAreaScenes
             string id = i % 4 < 2 ? "L" : "R";
             play.At(1f + i * 1.5f, () => gs.onClick(id));
         }
-        play.Show("lane x", () => duck == null ? null : duck.transform.position.x.ToString("0.0"));
+        // The lanes the duck reached (lane i stands at x i - 3.5), in order.
+        var lanes = new List<int>();
+        play.EachFrame(() => {
+            int lane = duck == null ? 0 : Enumerable.Range(1, 6).FirstOrDefault(i => Math.Abs(duck.transform.position.x - (i - 3.5f)) < 0.05f);
+            if (lane != 0 && (lanes.Count == 0 || lanes.Last() != lane)) lanes.Add(lane);
+        });
+        play.Show("lanes reached", () => string.Join(" ", lanes));
         play.Show("climb exp", () => "" + AccessData.getExp(AccessData.typeEXP.expClimb));
     }
 

@@ -404,6 +404,10 @@ public static class FlySwimScenes
         Hold(play, 10f, KeyCode.LeftArrow, KeyCode.RightArrow, () => target().x > 0.2f ? 1 : target().x < -0.2f ? -1 : 0);
         Hold(play, 10f, KeyCode.DownArrow, KeyCode.UpArrow, () => target().y > 0 ? 1 : 0);
         Paid(play, AccessData.typeEXP.expSwim);
+        // Only the Up impulse moves the duck upward; gravity pulls it down.
+        bool rose = false;
+        play.EachFrame(() => rose |= duck != null && duck.GetComponent<Rigidbody2D>().velocity.y > 0);
+        play.Show("duck rose", () => rose ? "yes" : "no");
     }
 
     /// <summary>
