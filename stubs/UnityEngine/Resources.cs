@@ -32,7 +32,7 @@ namespace UnityEngine {
 
 	public static class JsonUtility {
 		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-		public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
+		public static T FromJson<T>(string json) { try { return JsonSerializer.Deserialize<T>(json, options); } catch (JsonException e) { throw new ArgumentException(e.Message, e); } }
 		public static string ToJson(object obj) { return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options); }
 	}
 }
