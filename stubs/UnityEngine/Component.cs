@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Component, Behaviour, MonoBehaviour, coroutine yield instructions.
+// Stand-in for the Unity engine: Component, Behaviour, MonoBehaviour, Coroutine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,22 +29,12 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		public static void print(object message) { Debug.Log(message); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction {
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
-	// A running coroutine: a stack of iterators (nested IEnumerators) and what it waits for.
-	public sealed class Coroutine : YieldInstruction {
+	// A running coroutine: a stack of iterators (nested IEnumerators).
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal double resumeAt;
-		internal Coroutine waitFor;
 		internal int frame;
 		internal bool done;
 		internal Coroutine() { }

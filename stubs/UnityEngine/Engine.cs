@@ -12,7 +12,6 @@ namespace UnityEngine {
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static string pendingScene;
-		internal static double time;
 
 		public static string ActiveScene { get; set; } = "";
 		public static Action<string> SceneLoaded;
@@ -27,7 +26,6 @@ namespace UnityEngine {
 			Resources.cache.Clear();
 			PhysicsSim.contacts.Clear();
 			pendingScene = null;
-			time = 0;
 			Time.timeScale = 1;
 			Time.deltaTime = Time.unscaledDeltaTime = 0;
 			Input.Clear();
@@ -39,7 +37,6 @@ namespace UnityEngine {
 			FrameCount++;
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
-			time += Time.deltaTime;
 			Input.BeginFrame();
 			RunStarts();
 			RunCoroutines();
@@ -163,9 +160,6 @@ namespace UnityEngine {
 			if (!co.done) coroutines.Add(co);
 			return co;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner) {
-			foreach (var co in coroutines) if (ReferenceEquals(co.owner, owner)) co.done = true;
-		}
 		static void Advance(Coroutine co) {
 			while (true) {
 				IEnumerator top = co.stack.Peek();
@@ -178,11 +172,7 @@ namespace UnityEngine {
 				}
 				object y = top.Current;
 				co.frame = FrameCount;
-				co.resumeAt = 0;
-				co.waitFor = null;
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
-				if (y is WaitForSeconds w) co.resumeAt = time + w.seconds - 1e-6;
-				else if (y is Coroutine c) co.waitFor = c;
 				return; // null, a WWW (already done) or anything else: next frame
 			}
 		}
@@ -190,7 +180,7 @@ namespace UnityEngine {
 			foreach (var co in coroutines.ToArray()) {
 				if (co.done) continue;
 				if (co.owner.destroyed || !co.owner.go.live || !co.owner.go.activeInHierarchy) { co.done = true; continue; }
-				if (co.frame < FrameCount && time >= co.resumeAt && (co.waitFor == null || co.waitFor.done)) Advance(co);
+				if (co.frame < FrameCount) Advance(co);
 			}
 			coroutines.RemoveAll(c => c.done);
 		}
@@ -235,7 +225,6 @@ namespace UnityEngine {
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
-		public static float time { get { return (float)Engine.time; } }
 	}
 
 	public static class Debug {
