@@ -12,7 +12,6 @@ namespace SWS
 
 		bool moving;
 		bool paused;
-		float pauseLeft;
 		int next;
 
 		void Start()
@@ -28,27 +27,20 @@ namespace SWS
 			moving = true;
 		}
 
-		// Stops; with seconds > 0 it goes on by itself after that time.
+		// Stops until Resume (the game pauses with 0 seconds only).
 		public void Pause(float seconds = 0)
 		{
 			paused = true;
-			pauseLeft = seconds;
 		}
 
 		public void Resume()
 		{
 			paused = false;
-			pauseLeft = 0;
 		}
 
 		void Update()
 		{
-			if (paused) {
-				if (pauseLeft <= 0) return;
-				pauseLeft -= Time.deltaTime;
-				if (pauseLeft > 0) return;
-				paused = false;
-			}
+			if (paused) return;
 			if (!moving) return;
 			Transform[] pts = pathContainer.waypoints;
 			float step = speed * Time.deltaTime;
