@@ -10,7 +10,7 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { Alive(); return go; } }
 		public Transform transform { get { Alive(); return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public T GetComponent<T>() { Alive(); return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { Alive(); return go.GetComponents<T>(); }

@@ -39,13 +39,12 @@ namespace UnityEngine {
 
 	public class LineRenderer : Renderer {
 		Vector3[] points = new Vector3[2];
-		float startWidth = 1, endWidth = 1;
 		public void SetVertexCount(int count) { Array.Resize(ref points, count); }
 		public void SetPosition(int index, Vector3 position) {
 			if (index < 0 || index >= points.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
 			points[index] = position;
 		}
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetWidth(float start, float end) { }
 		public Vector3 GetPosition(int index) { return points[index]; }
 	}
 
@@ -75,9 +74,8 @@ namespace UnityEngine {
 
 	// Orthographic, looking down +z, rotation ignored.
 	public class Camera : Behaviour {
-		float? aspectSet;
-		public float orthographicSize { get; set; } = 5;
-		public float aspect { get { return aspectSet ?? (float)Screen.width / Screen.height; } set { aspectSet = value; } }
+		public float orthographicSize { get; } = 5;
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		// first enabled camera on an active object tagged MainCamera
 		public static Camera main {
@@ -110,12 +108,10 @@ namespace UnityEngine {
 	}
 
 	public class Sprite : Object {
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
 		public float pixelsPerUnit { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100) {
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
+			return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
 		}
 	}
 

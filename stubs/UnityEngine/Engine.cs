@@ -234,7 +234,7 @@ namespace UnityEngine {
 		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application {
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
@@ -248,9 +248,5 @@ namespace UnityEngine {
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public class MultilineAttribute : Attribute {
-		public readonly int lines;
-		public MultilineAttribute() { lines = 3; }
-		public MultilineAttribute(int lines) { this.lines = lines; }
-	}
+	public class MultilineAttribute : Attribute { }
 }

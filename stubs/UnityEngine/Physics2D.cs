@@ -11,15 +11,13 @@ namespace UnityEngine {
 		public float gravityScale { get; set; } = 1;
 		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
-		public float mass { get; set; } = 1;
 
 		// Force acts over this frame's deltaTime, Impulse at once (no torque: contacts are not resolved).
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode) {
-			velocity += force * ((mode == ForceMode2D.Force ? Time.deltaTime : 1f) / mass);
+			velocity += force * (mode == ForceMode2D.Force ? Time.deltaTime : 1f);
 		}
 		public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForce(force, ForceMode2D.Force); }
-		public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode) { AddForce(force, mode); }
 		// Bodies never sleep here, so there is nothing to wake.
 		public void WakeUp() { }
 	}
@@ -72,8 +70,6 @@ namespace UnityEngine {
 	public class Collision2D {
 		public Collider2D collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class Joint2D : Behaviour {

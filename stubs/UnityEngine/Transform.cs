@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine: Transform / RectTransform hierarchy (2D: z rotation and scale), RectTransformUtility.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 		internal Vector3 lpos, leuler, lscale = new Vector3(1, 1, 1);
@@ -17,7 +16,7 @@ namespace UnityEngine {
 			get { return Quaternion.Euler(WorldEuler); }
 			set { leuler = parentT == null ? value.eulerAngles : value.eulerAngles - parentT.WorldEuler; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 lossyScale { get { return parentT == null ? lscale : Vector3.Scale(lscale, parentT.lossyScale); } }
 		public Vector3 position {
 			get { return parentT == null ? lpos : parentT.TransformPoint(lpos); }
@@ -40,7 +39,6 @@ namespace UnityEngine {
 		}
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
 			if ((object)p != null && p.destroyed) p = null;
 			if (ReferenceEquals(p, parentT)) return;
@@ -71,9 +69,7 @@ namespace UnityEngine {
 		}
 		public Transform GetChild(int index) { return children[index]; }
 		public int childCount { get { return children.Count; } }
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public void Rotate(Vector3 eulers) { leuler += eulers; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	public class RectTransform : Transform {

@@ -10,7 +10,6 @@ namespace UnityEngine.UI {
 
 	public class Text : Graphic {
 		public string text { get; set; } = "";
-		public Font font { get; set; }
 	}
 
 	public class Image : Graphic {
@@ -22,7 +21,7 @@ namespace UnityEngine.UI {
 		public class ButtonClickedEvent : UnityEvent { }
 		// listeners added at run time are not copied by Instantiate (as in Unity)
 		[NonSerialized] ButtonClickedEvent click = new ButtonClickedEvent();
-		public ButtonClickedEvent onClick { get { return click; } set { click = value; } }
+		public ButtonClickedEvent onClick { get { return click; } }
 	}
 
 	public class InputField : MonoBehaviour {
@@ -40,8 +39,6 @@ namespace UnityEngine.Events {
 	public class UnityEvent {
 		[NonSerialized] readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 	}
 }

@@ -3,17 +3,14 @@ using System;
 using System.Net.Http;
 
 namespace UnityEngine {
-	public class WWW : IDisposable {
+	public class WWW {
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 		Texture2D tex;
 
-		public string url { get; private set; }
 		public string text { get; private set; } = "";
 		public string error { get; private set; }
-		public bool isDone { get; private set; }
 
 		public WWW(string url) {
-			this.url = url;
 			try {
 				string target = url;
 				string redirect = Environment.GetEnvironmentVariable("WWW_REDIRECT");
@@ -25,13 +22,11 @@ namespace UnityEngine {
 			} catch (Exception e) {
 				error = e is System.Threading.Tasks.TaskCanceledException ? "Request timeout" : (e.InnerException ?? e).Message;
 			}
-			isDone = true;
 		}
 
 		// a blank texture when the download succeeded (nothing is decoded here)
 		public Texture2D texture { get { return error != null ? null : tex ?? (tex = new Texture2D(8, 8)); } }
 
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
-		public void Dispose() { }
 	}
 }

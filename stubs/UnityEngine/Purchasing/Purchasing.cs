@@ -11,9 +11,9 @@ namespace UnityEngine.Purchasing
 	}
 
 	public enum ProductType { Consumable, NonConsumable }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum InitializationFailureReason { }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum PurchaseProcessingResult { Complete }
 
 	public interface IPurchasingModule { }
 
