@@ -60,8 +60,8 @@ public class DuckSpriteManagement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// "r,g,b,a" as DuckCreation writes it (and the shop lists its items), white when unset; an alpha above 1 (the 255 of a
-	/// default body) is opaque.
+	/// "r,g,b,a" as DuckCreation writes it (and the shop lists its items), white when unset; an
+	/// alpha above 1 (the 255 of a default body) is opaque.
 	/// </summary>
 	public static Color toColor (string rgba) {
 		if (string.IsNullOrEmpty (rgba)) {

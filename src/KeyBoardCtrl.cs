@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Pressed flag per arrow key (right and left). Update sets a flag on key down and clears it on key up; on-screen
-/// buttons write the same flags, so a flag stays as last set until either changes it.
+/// Pressed flag per arrow key (right and left). Update sets a flag on key down and clears it on
+/// key up; on-screen buttons write the same flags, so a flag stays as last set until either
+/// changes it.
 /// </summary>
 public class KeyBoardCtrl : MonoBehaviour {
 
