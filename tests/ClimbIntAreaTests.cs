@@ -48,8 +48,8 @@ public class ClimbIntAreaTests : GameTest
     {
         var r = Host.Run("climbing_6");
         Assert.Equal("minigame_endscene", r.Scene);
-        // From lane 3 the first Left steers the duck to lane 2.
-        Assert.Equal("3 2", r.Texts["lanes reached"]);
+        // From lane 3 the moves Left, Left, Right, Right, Left steer the duck lane by lane.
+        Assert.Equal("3 2 1 2 3 2", r.Texts["lanes reached"]);
         Assert.True(AccessData.getExp(AccessData.typeEXP.expClimb) > 0);
     }
 

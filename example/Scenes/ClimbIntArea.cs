@@ -286,7 +286,7 @@ public static class ClimbIntAreaScenes
         // The lanes the duck reached (lane i stands at x i - 3.5), in order.
         var lanes = new List<int>();
         play.EachFrame(() => {
-            int lane = duck == null ? 0 : Enumerable.Range(1, 6).FirstOrDefault(i => Math.Abs(duck.transform.position.x - (i - 3.5f)) < 0.05f);
+            int lane = duck == null ? 0 : Enumerable.Range(1, 6).FirstOrDefault(i => Math.Abs(duck.transform.position.x - (i - 3.5f)) <= 0.1f);
             if (lane != 0 && (lanes.Count == 0 || lanes.Last() != lane)) lanes.Add(lane);
         });
         play.Show("lanes reached", () => string.Join(" ", lanes));
