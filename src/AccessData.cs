@@ -88,7 +88,9 @@ public class AccessData {
 	}
 	public static void AddEn(float en)
 	{
-		PlayerPrefs.SetFloat(currentsave + ".en",getEn() + en);
+		// getEn caps or fills the stored value; the sum reads it unfloored, so fractions add up.
+		getEn();
+		PlayerPrefs.SetFloat(currentsave + ".en",PlayerPrefs.GetFloat(currentsave + ".en") + en);
 		PlayerPrefs.Save();
 	}
 	/// <summary>

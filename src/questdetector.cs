@@ -113,6 +113,8 @@ public class questdetector: MonoBehaviour {
 		yield return www;
 		if (www.error != null) {
 			GameObject.Find("Debug").GetComponent<Text>().text+="\n\rtime error";
+			// Without web time the device clock sets the next payout, as Awake's fallback does.
+			PlayerPrefs.SetString("NextGemTime",DateTime.Now.AddMinutes(timesget).ToString());
 		} else {
 			#region by HTML
 			string time=Regex.Match(www.text,@"(?<=\btime="")[^""]*").Value;
@@ -136,10 +138,10 @@ public class questdetector: MonoBehaviour {
 		request.UserAgent = "Mozilla/5.0 (compatible; MSIE 10.0; Windows NT 6.1; Trident/6.0)";
 		request.ContentType = "application/x-www-form-urlencoded";
 		request.CachePolicy = new System.Net.Cache.RequestCachePolicy(System.Net.Cache.RequestCacheLevel.NoCacheNoStore);//No caching
-		var response = (HttpWebResponse)request.GetResponse();
+		using var response = (HttpWebResponse)request.GetResponse();
 		if (response.StatusCode == HttpStatusCode.OK)
 		{
-			var stream = new System.IO.StreamReader(response.GetResponseStream());
+			using var stream = new System.IO.StreamReader(response.GetResponseStream());
 			var html = stream.ReadToEnd();//<timestamp time="1395772696469995" delay="1395772696469995"/>
 			string time = Regex.Match(html, @"(?<=\btime="")[^""]*").Value;
 			double milliseconds = Convert.ToInt64(time) / 1000.0;
@@ -313,7 +315,7 @@ public class questdetector: MonoBehaviour {
 		}
 		connectwait = 10f;
 		StartCoroutine(checkInternetConnection((bool isConnected) => {
-			connection=true;
+			connection=isConnected;
 			})
 		);
 
@@ -528,6 +530,6 @@ public class questdetector: MonoBehaviour {
 	/// Matches Action&lt;bool&gt;, so it can serve as a connection callback.
 	/// </summary>
 	static void bt(bool isConnected){
-		connection = true;
+		connection = isConnected;
 	}
 }

@@ -76,6 +76,7 @@ public class raceres : MonoBehaviour {
                 PlayerPrefs.SetString(town + "Quest" + index, "pass");
                 // Each key or ticket entry is granted only the first time; one the save already
                 // holds gives nothing. Any other entry is read as a coin amount.
+                bool repeatClear = PlayerPrefs.HasKey(town + "QuestC" + index), flatPaid = false;
                 for (int x = 0; x < itemlist.items.Length; x++) {
                     if (itemlist.items[x] == "key1" && !PlayerPrefs.HasKey("key1")) {
                         PlayerPrefs.SetString("key1", "ok");
@@ -111,9 +112,9 @@ public class raceres : MonoBehaviour {
                     }
                     else {
                         try {
-                            // The first clear of this quest pays the amount listed. Every later
-                            // clear pays a flat 60 instead.
-                            if (!PlayerPrefs.HasKey(town + "QuestC" + index)) {
+                            // The first clear of this quest pays every amount listed. Every later
+                            // clear pays a flat 60 instead, once.
+                            if (!repeatClear) {
                                 GameObject.Find("Im Coin").transform.Find("Text").gameObject.GetComponent<Text>().text = itemlist.items[x];
                                 // An entry that is not a key, not a ticket and not a number throws
                                 // FormatException. That catch skips it, and the text set above
@@ -122,10 +123,11 @@ public class raceres : MonoBehaviour {
                                 CoinSystem.deposit2();
                                 PlayerPrefs.SetString(town + "QuestC" + index, "ok");
                             }
-                            else {
+                            else if (!flatPaid) {
                                 GameObject.Find("Im Coin").transform.Find("Text").gameObject.GetComponent<Text>().text = "60";
                                 CoinSystem.coinInPocket += 60;
                                 CoinSystem.deposit2();
+                                flatPaid = true;
 
                             }
                         }

@@ -90,6 +90,11 @@ public class ShopTests : GameTest
         AccessData.setExp("en_exp", AccessData.LevelToExp(255) + 1);
         AccessData.AddEn(300);
         Assert.Equal(255, AccessData.getEn());
+        // Fractions add up: two halves make one more point.
+        AccessData.setEn(10);
+        AccessData.AddEn(0.5f);
+        AccessData.AddEn(0.5f);
+        Assert.Equal(11, AccessData.getEn());
 
         Assert.Equal(2.05f, AccessData.getAttVal(Run), 3);
         Assert.Equal(100, AccessData.getAttVal("jump_exp"));

@@ -54,6 +54,16 @@ public class TournamentTests : GameTest
         r = Host.Run("raceresult");
         Assert.Equal("60", r.Texts["result 1 coins won"]);
         Assert.Equal(310, CoinSystem.balance());
+        // Quest 2 with two coin entries: its first win pays both in full, a repeat win the flat 60 once.
+        foreach (float paid in new[] { 250f, 60f }) {
+            float before = CoinSystem.balance();
+            Engine.Reset();
+            Host.Build("raceresult");
+            raceres.index = "2";
+            itemlist.items = new[] { "200", "50" };
+            Engine.Step(Host.Dt);
+            Assert.Equal(before + paid, CoinSystem.balance());
+        }
     }
 
     [Fact]

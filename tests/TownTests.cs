@@ -35,8 +35,12 @@ public class TownTests : GameTest
     [Fact]
     public void Helpers_OfflineTownKeepsOverlayAndRecyclesClouds_CutsceneHintFrozen()
     {
+        // No scene of this session has been online.
+        questdetector.connection = false;
         var r = Host.Run("town1", 3f);
         Assert.Equal("stays", r.Texts["no-internet overlay"]);
+        // The failed connection check asks the time service nothing.
+        Assert.DoesNotContain("time error", Kit.TextOf("Debug"));
         Assert.Equal("bg1_2 bg1_3 bg1_4 bg1_5 bg1_6", r.Texts["clouds"]);
         Assert.Equal("", r.Texts["refill timer"]);
         Assert.Equal(0, PlayerPrefs.GetFloat("GlobalSave.gem"));
