@@ -177,7 +177,7 @@ public class DuckCreation : MonoBehaviour {
 			if (!PlayerPrefs.HasKey("checkIzzyName")) {
 				inPutField.GetComponent <InputField> ().text = "Izzy";
 			} else {
-				inPutField.GetComponent <InputField> ().text = XMLStringTable.getLine("name", Random.Range(0, XMLStringTable.getID("name").line.Length - 1));
+				inPutField.GetComponent <InputField> ().text = XMLStringTable.getLine("name", Random.Range(0, XMLStringTable.getID("name").line.Length));
 			}
 
 
@@ -185,7 +185,7 @@ public class DuckCreation : MonoBehaviour {
 			addNamePanel.SetActive (false);
 
 		} else if (id == "random name") {
-			inPutField.GetComponent <InputField> ().text = XMLStringTable.getLine("name", Random.Range(0, XMLStringTable.getID("name").line.Length - 1));
+			inPutField.GetComponent <InputField> ().text = XMLStringTable.getLine("name", Random.Range(0, XMLStringTable.getID("name").line.Length));
 		} else if (id == "add name okay") {
 			
 			bool isPass = true;

@@ -81,6 +81,8 @@ public class onlineselectfriendCtrl : MonoBehaviour {
 
 		// The fields arrive URL-escaped and are unescaped before the inner JSON is parsed.
 		MOSAVEDATA msd = JsonUtility.FromJson<MOSAVEDATA>(www.text);
+		// A failed request or an empty body parses to nothing: the view keeps what it shows.
+		if (msd == null) yield break;
 		string data01 = WWW.UnEscapeURL(msd.data01);
 		string data02 = WWW.UnEscapeURL(msd.data02);
 
@@ -103,6 +105,7 @@ public class onlineselectfriendCtrl : MonoBehaviour {
 			{
 				Destroy(dl);
 			}
+			ducklist.Clear();
 		}
 		for(int j =0;j<6;j++)
 		{

@@ -83,7 +83,8 @@ public class selectminigamescene : MonoBehaviour {
 		for (int i = 1; i < 31; i++) {
 			GameObject btg = GameObject.Find ("Canvas/" + i);
 			Button btgb = btg.GetComponent<Button> ();
-			if (hasminigame[i-1]) {
+			// A slot with no scene name is hidden as an unavailable one is.
+			if (hasminigame[i-1] && minigamelist[i-1] != "") {
 				btgb.onClick.AddListener (() => {
 					buttonclick (btg.name);
 				});

@@ -26,6 +26,9 @@ public class selecttrain : MonoBehaviour {
 		
 		if (GameObject.Find ("B Train") == this.gameObject) {
 						Debug.Log ("train");
+						// currentminigame is set only by an activity button: Train before any
+						// selection does nothing.
+						if (currentminigame == "-") return;
 						Debug.LogFormat ("Play" + GameObject.Find ("Text Header").GetComponent<Text> ().text);
 						gameObject.AddComponent<SceneAnalytics> ().logData = "Play: " + GameObject.Find ("Text Header").GetComponent<Text> ().text;
 						gameObject.GetComponent<SceneAnalytics> ().setLog ();
@@ -62,8 +65,6 @@ public class selecttrain : MonoBehaviour {
 
 						}
 
-						// currentminigame is set only by an activity button, so Train before any
-						// selection loads "-".
 						currenttrain = currentminigame;
 						Application.LoadLevel (currentminigame);
 				} else if (GameObject.Find ("B Back") == this.gameObject) {
