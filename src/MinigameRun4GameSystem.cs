@@ -54,8 +54,8 @@ public class MinigameRun4GameSystem : MonoBehaviour
         allowGameover = false;
 	}
 	/// <summary>
-	/// Toggles pause: returns true when it resumes; speed 0 also stops Update, since that only runs
-	/// while speed is above 0.
+	/// Toggles pause: returns true when it resumes at the speed it paused at; speed 0 also stops
+	/// Update, since that only runs while speed is above 0, so the body is stopped here.
 	/// </summary>
 	public bool PauseGame()
 	{
@@ -67,7 +67,9 @@ public class MinigameRun4GameSystem : MonoBehaviour
 		} 
 		else
 		{
+			lastSpeed = speed;
 			speed = 0;
+			gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		}
 		return p;
 	}

@@ -12,8 +12,9 @@ public class area6_deathhit : MonoBehaviour {
 		if(other.gameObject==GameObject.Find ("player"))
 		{
 			Debug.Log("Dead Dead Dead Dead Dead Dead Dead Dead");
-			// This fails if no checkpoint has been touched yet, because the field is still null.
-			GameObject.Find ("movebody").transform.position=a6fcheckpoint.checkpoint.transform.position;
+			// Before any checkpoint has been touched there is none to go back to.
+			if(a6fcheckpoint.checkpoint!=null)
+				GameObject.Find ("movebody").transform.position=a6fcheckpoint.checkpoint.transform.position;
 		}
 
 	}
@@ -23,7 +24,8 @@ public class area6_deathhit : MonoBehaviour {
 		if(other.gameObject==GameObject.Find ("player"))
 		{
 			Debug.Log("Dead Dead Dead Dead Dead Dead Dead Dead");
-			GameObject.Find ("movebody").transform.position=a6fcheckpoint.checkpoint.transform.position;
+			if(a6fcheckpoint.checkpoint!=null)
+				GameObject.Find ("movebody").transform.position=a6fcheckpoint.checkpoint.transform.position;
 		}
 		
 	}

@@ -73,6 +73,10 @@ public class climb4cam : MonoBehaviour {
 	public bool down = false;
 
 	public ArrayList bulletpool;
+	// The warning templates, found in Start: their clones take the same names, so a later lookup
+	// could find a clone.
+	GameObject wcorigin;
+	GameObject worigin;
 
 	public class c4dead : MonoBehaviour {
 		/// <summary>
@@ -113,7 +117,7 @@ public class climb4cam : MonoBehaviour {
 		// which to fire.
 		if (Random.Range(0,100) < coinrate) {
 			warn = GameObject.Find("wc");
-			newobj = Instantiate(GameObject.Find("wc")) as GameObject;
+			newobj = Instantiate(wcorigin) as GameObject;
 			newobj.name = "wc";
 			warnscript = newobj.AddComponent<c4warn>();
 			Color color =  newobj.GetComponent<SpriteRenderer>().color;
@@ -122,7 +126,7 @@ public class climb4cam : MonoBehaviour {
 			newobj.transform.localScale = Vector3.zero;
 		} else {
 			warn = GameObject.Find("w");
-			newobj = Instantiate(GameObject.Find("w")) as GameObject;
+			newobj = Instantiate(worigin) as GameObject;
 			newobj.name = "w";
 			warnscript = newobj.AddComponent<c4warn>();
 			Color color = newobj.GetComponent<SpriteRenderer>().color;
@@ -159,13 +163,13 @@ public class climb4cam : MonoBehaviour {
 			origin = GameObject.Find("coin master");
 			bullet = GameObject.Instantiate(origin);
 			bullet.name = "coin";
-			bullet.AddComponent<c4out>();
+			bullet.AddComponent<c4out>().inpool = false;
 		} else{
 			origin = GameObject.Find("bullet master");
 			bullet = GameObject.Instantiate(origin);
 			bullet.name = "obst";
 			bullet.AddComponent<c4dead>();
-			bullet.AddComponent<c4out>();
+			bullet.AddComponent<c4out>().inpool = false;
 		}
 
 		Rigidbody2D bulletrig = bullet.GetComponent<Rigidbody2D>();
@@ -195,6 +199,8 @@ public class climb4cam : MonoBehaviour {
 		uphandpoint = GameObject.Find ("chain "+(handpointindex+1));
 		downhandpoint = GameObject.Find ("chain "+(handpointindex-1));
 		bulletpool = new ArrayList ();
+		wcorigin = GameObject.Find ("wc");
+		worigin = GameObject.Find ("w");
 		// With keyboard control the on-screen buttons are removed.
 		if (AssignControl.keyboard) {
 			Destroy(GameObject.Find("Canvas"));

@@ -97,8 +97,9 @@ public class swim5cam : MonoBehaviour {
 	/// </summary>
 	GameObject getShark(float x, float y)
 	{
-		// Throws if all 20 sharks are out; nothing refills the pool until a shark drifts 20 units
-		// from the player.
+		// With all 20 sharks out this warning brings none; nothing refills the pool until a shark
+		// drifts 20 units from the player.
+		if (pool.Count == 0) return null;
 		GameObject temp = pool[0] as GameObject;
 		pool.RemoveAt(0);
 		swim5shark tempshark = temp.GetComponent<swim5shark>();
@@ -119,14 +120,11 @@ public class swim5cam : MonoBehaviour {
 		elementVector.x = x - rb.velocity.x;
 		elementVector.y = y - rb.velocity.y;
 		temp.transform.position = elementVector;
-		if (rb.velocity.x > 0)
-		{
-			Vector3 scale = temp.transform.localScale;
-			// Flips the sprite vertically when heading right, otherwise the 180 degree offset
-			// below would draw it upside down.
-			scale.y = -scale.y;
-			temp.transform.localScale = scale ;
-		}
+		Vector3 scale = temp.transform.localScale;
+		// Flips the sprite vertically when heading right, otherwise the 180 degree offset below
+		// would draw it upside down; a reused shark heading left is set upright again.
+		scale.y = rb.velocity.x > 0 ? -Mathf.Abs(scale.y) : Mathf.Abs(scale.y);
+		temp.transform.localScale = scale ;
 		Quaternion qua = temp.transform.rotation;
 		Vector3 eu = qua.eulerAngles;
 		eu.z = Mathf.Atan2(rb.velocity.y, rb.velocity.x)*180/3.1415926f - 180;

@@ -41,6 +41,10 @@ public class ClimbIntAreaTests : GameTest
         AssertCoinsBanked(r);
         Assert.Equal("True", r.Texts["rope line drawn to the duck"]);
         Assert.NotEqual("50", r.Texts["rope position"]);
+        // Coins and bullets that leave the screen are removed.
+        Host.Run("climb4", 12f);
+        float camX = Camera.main.transform.position.x;
+        Assert.All(Object.FindObjectsOfType<climb4cam.c4out>(), shot => Assert.InRange(shot.transform.position.x, camX - aspectset.horzExtent - 6, camX + aspectset.horzExtent + 6));
     }
 
     [Fact]

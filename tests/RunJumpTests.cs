@@ -40,6 +40,16 @@ public class RunJumpTests : GameTest
         Assert.True(CoinSystem.balance() > 0);
         // An obstacle keeps one of its six coins, or none.
         Assert.Equal("1", r.Texts["most coins on an obstacle"]);
+        // Paused after a speed step, the runner stands still; it resumes at the raised speed.
+        Host.Run("minigamerun4", 5f);
+        var system = Object.FindObjectsOfType<MinigameRun4GameSystem>()[0];
+        float speed = MinigameRun4GameSystem.speed, x = system.transform.position.x;
+        Assert.False(system.PauseGame());
+        for (int i = 0; i < 10; i++) Engine.Step(Host.Dt);
+        Assert.Equal(x, system.transform.position.x);
+        Assert.True(system.PauseGame());
+        Assert.True(speed > system.speedStart);
+        Assert.Equal(speed, MinigameRun4GameSystem.speed);
     }
 
     [Fact]
