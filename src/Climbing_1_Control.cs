@@ -53,6 +53,7 @@ public class Climbing_1_Control : MonoBehaviour {
 		vel.y = -speed;
 		GetComponent<Rigidbody2D> ().velocity = vel;
 
+		allowAddScore = false;
 	}
 
 	void duckStop(){

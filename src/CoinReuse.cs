@@ -19,7 +19,7 @@ public class CoinReuse : MonoBehaviour {
 			gameObject.transform.localScale = Vector3.zero;
 		}
 	}	
-	Vector2 restoreVector;
+	Vector3 restoreVector;
 	void Start () {
 		restoreVector = gameObject.transform.localScale;
 		collector = GameObject.Find(collectorObject);

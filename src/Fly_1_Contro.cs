@@ -61,10 +61,10 @@ public class Fly_1_Contro : MonoBehaviour {
 	/// </summary>
 	public void buttonUp(string button_side) {
 		if(button_side=="left"){
-			holdButton = false;
+			holdButton = holdButtonR;
 			holdButtonL = false;
 		} else if (button_side=="right"){
-			holdButton = false;
+			holdButton = holdButtonL;
 			holdButtonR = false;
 		}
 

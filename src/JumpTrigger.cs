@@ -36,11 +36,10 @@ public class JumpTrigger : MonoBehaviour
             pc.jumpspeedduration=jumpSpeedDuration;
             Debug.Log(pc.jumpspeedduration);
             Vector3 v=pc.gameObject.transform.position;
-            // Snaps the duck onto its own x position, which is the same object as pc, so this only
-            // writes back a value it already has.
-            if(v.x!=other.gameObject.transform.position.x)
+            // Snaps the duck onto the jump zone's x position.
+            if(v.x!=gameObject.transform.position.x)
             {
-                v.x=other.gameObject.transform.position.x;
+                v.x=gameObject.transform.position.x;
                 pc.gameObject.transform.position=v;     
             }
         }

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Keeps 5 floors of each layer and 10 obstacles alive, refilling one of each per frame. Speed
-/// rises by increaseSpeed each second up to maxSpeed.
+/// rises by increaseSpeed every TimeIncreaseSpeed seconds up to maxSpeed, until the game over.
 /// </summary>
 public class Jump_1_GameSystem : MonoBehaviour {
 
@@ -149,9 +149,9 @@ public class Jump_1_GameSystem : MonoBehaviour {
 		//------/obstacle------//
 		//---increase speed-----//
 		delayIncreaseSpeed -= Time.deltaTime;
-		// Adds 1 rather than resetting, so frame overshoot is not lost.
-		if (delayIncreaseSpeed < 0){
-			delayIncreaseSpeed += 1f;
+		// Adds the interval rather than resetting, so frame overshoot is not lost.
+		if (delayIncreaseSpeed < 0 && !allowGameover){
+			delayIncreaseSpeed += TimeIncreaseSpeed;
 			speed += increaseSpeed;
 			if (speed > maxSpeed){
 				speed = maxSpeed;

@@ -100,6 +100,7 @@ public class Swim_8_System : MonoBehaviour {
        
         scaleSide = -1;
         delayScale = delayBubbleScale;
+        nextScaleX = bubble.transform.localScale.x;
 	    allowNewPos = true;
 	    // First target is picked on the first frame since allowNewPos is true.
 	    delayNewPos = 2.0f;

@@ -19,14 +19,13 @@ public class a6fcheckpoint : MonoBehaviour {
 			SceneAnalytics[] CPanalytics=this.gameObject.GetComponents<SceneAnalytics>();
 
 
-			// With at most one analytics component present, this adds a second one, so the reach
-			// is logged only on the first touch.
-			if(CPanalytics.Length<=1)
+			// The reach is logged only on the first touch, through the analytics component added
+			// for it; one the checkpoint already carries keeps its own data.
+			if(!System.Array.Exists(CPanalytics, a => a.logData == "Reach >> Check Point "+this.gameObject.name[12]))
 			{
 				SceneAnalytics cpthis=this.gameObject.AddComponent<SceneAnalytics>();
 				cpthis.logData = "Reach >> Check Point "+this.gameObject.name[12];
-				// This logs through the first component found, not the one just added.
-				this.gameObject.GetComponent<SceneAnalytics>().setLog ();
+				cpthis.setLog ();
 			}
 		}
 
@@ -42,11 +41,11 @@ public class a6fcheckpoint : MonoBehaviour {
 			SceneAnalytics[] CPanalytics=this.gameObject.GetComponents<SceneAnalytics>();
 			
 			
-			if(CPanalytics.Length<=1)
+			if(!System.Array.Exists(CPanalytics, a => a.logData == "Reach >> Check Point "+this.gameObject.name[12]))
 			{
 				SceneAnalytics cpthis=this.gameObject.AddComponent<SceneAnalytics>();
 				cpthis.logData = "Reach >> Check Point "+this.gameObject.name[12];
-				this.gameObject.GetComponent<SceneAnalytics>().setLog ();
+				cpthis.setLog ();
 			}
 		}
 		

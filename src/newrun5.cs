@@ -188,6 +188,7 @@ public class newrun5: MonoBehaviour {
 		// placed.
 		icesize = tdc.GetComponent<MeshRenderer>().bounds.size;
 		Debug.Log("*********************************"+tdc.GetComponent<MeshRenderer>().bounds.size);
+		Destroy(tdc);
 		var pp = player.transform.position;
 		pp.x = icesize.x * blockcount +icesize.x /2;
 		player.transform.position = pp;

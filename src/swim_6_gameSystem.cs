@@ -58,12 +58,12 @@ public class Swim_6_GameSystem : MonoBehaviour
     {
         if (!allowGameover)
         {
-            if (id == "up")
+            if (id == "up" && allowSwimUp)
             {
                 allowSwimUp = false;
                 duck.transform.rotation = Quaternion.Euler(0, 0, 0);
             }
-            else if (id == "down")
+            else if (id == "down" && allowSwimDown)
             {
                 allowSwimDown = false;
                 duck.transform.rotation = Quaternion.Euler(0, 0, 0);
