@@ -84,10 +84,10 @@ public class CoinSystem{
 		
 		
 		CoinHitClass chit = mObject.AddComponent<CoinHitClass>();
-		chit.rigi = (Rigidbody2D)  mObject.AddComponent<Rigidbody2D>();
-		chit.col = (CircleCollider2D)mObject.AddComponent<CircleCollider2D>();
-		chit.collector = (GameObject)collector;
-		chit.drop = (bool)drop;
+		chit.rigi = mObject.AddComponent<Rigidbody2D>();
+		chit.col = mObject.AddComponent<CircleCollider2D>();
+		chit.collector = collector;
+		chit.drop = drop;
 		chit.coinval = coin_val;
 		chit.objectmode = objectmode;
 
