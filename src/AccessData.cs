@@ -141,10 +141,10 @@ public class AccessData {
 		if(typeexp != AccessData.typeEXP.expEN)
 		{
 		float maxlevel = TownUI._levelBlock;
-		float tselectlevel = ExptoLevel(val);
-			Debug.Log("++++++"+tselectlevel+"++"+TownUI._levelBlock);
+		float currentLevel = ExptoLevel(val);
+			Debug.Log("++++++"+currentLevel+"++"+TownUI._levelBlock);
 
-			if(tselectlevel >= maxlevel)
+			if(currentLevel >= maxlevel)
 			{
 				selecttrain.expadd = false;
 			}
@@ -231,19 +231,19 @@ public class AccessData {
 	/// </summary>
 	public static float getMaxEn()
 	{
-		int expv = AccessData.ExptoLevel(AccessData.getExp(AccessData.typeEXP.expEN));
+		int level = AccessData.ExptoLevel(AccessData.getExp(AccessData.typeEXP.expEN));
 
 
-		return EasyAccessBase.G0_FindLinear(0,30,255,255,expv*1f);
+		return EasyAccessBase.G0_FindLinear(0,30,255,255,level*1f);
 	}
 	
 	/// <summary>
 	/// Same as getMaxEn, but uses the experience passed in instead of the stored value.
 	/// </summary>
-	public static float getMaxEn2(float en)
+	public static float getMaxEn2(float exp)
 	{
-		int expv = AccessData.ExptoLevel(en);
-		return EasyAccessBase.G0_FindLinear(0,30,255,255,expv*1f);
+		int level = AccessData.ExptoLevel(exp);
+		return EasyAccessBase.G0_FindLinear(0,30,255,255,level*1f);
 	}
 	/// <summary>
 	/// Run, fly, swim and climb use the pairs (0,2.05) and (255,6.5). Jump and int use (0,100) and
@@ -251,31 +251,31 @@ public class AccessData {
 	/// </summary>
 	public static float getAttVal(string typeexp)
 	{
-		int expv = AccessData.ExptoLevel(getExp(typeexp));
+		int level = AccessData.ExptoLevel(getExp(typeexp));
 		
 		if(typeexp == typeEXP.expRun)
 		{
-			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,expv*1f);
+			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,level*1f);
 		}
 		else if(typeexp == typeEXP.expFly)
 		{
-			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,expv*1f);
+			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,level*1f);
 		}
 		else if(typeexp == typeEXP.expSwim)
 		{
-			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,expv*1f);
+			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,level*1f);
 		}
 		else if(typeexp == typeEXP.expClimb)
 		{
-			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,expv*1f);
+			return EasyAccessBase.G0_FindLinear(0,2.05f,255,6.5f,level*1f);
 		}
 		else if(typeexp == typeEXP.expJump)
 		{
-			return EasyAccessBase.G0_FindLinear(0,100,255,20,expv*1f);
+			return EasyAccessBase.G0_FindLinear(0,100,255,20,level*1f);
 		}
 		else if(typeexp == typeEXP.expInt)
 		{
-			return EasyAccessBase.G0_FindLinear(0,100,255,20,expv*1f);
+			return EasyAccessBase.G0_FindLinear(0,100,255,20,level*1f);
 		}
 		
 		return -101;
