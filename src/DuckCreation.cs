@@ -189,55 +189,55 @@ public class DuckCreation : MonoBehaviour {
 		} else if (id == "add name okay") {
 			
 			bool isPass = true;
-			string name = string.Empty;
+			string duckId = string.Empty;
 			string nameFromSave ;
 			// Names are compared in upper case, so names that differ only in case count as
 			// duplicates.
 			string nameFromInput = textField.GetComponent <Text> ().text.ToUpper();
 			// Checks save slots 0 to 5. Each slot's stored id builds the key "duckData{id}_name".
 			if (DuckCreator.hasIndexSave(0)) {
-				name = DuckCreator.duckGroupData[0].ToString();
-				nameFromSave = PlayerPrefs.GetString ("duckData"+name+"_name");
+				duckId = DuckCreator.duckGroupData[0].ToString();
+				nameFromSave = PlayerPrefs.GetString ("duckData"+duckId+"_name");
 				print (nameFromSave+"/"+nameFromInput);
 				if (nameFromSave.ToUpper() == nameFromInput) {
 					isPass = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave(1)) {
-				name = DuckCreator.duckGroupData[1].ToString();
-				nameFromSave = PlayerPrefs.GetString ("duckData"+name+"_name");
+				duckId = DuckCreator.duckGroupData[1].ToString();
+				nameFromSave = PlayerPrefs.GetString ("duckData"+duckId+"_name");
 				print (nameFromSave+"/"+nameFromInput);
 				if (nameFromSave.ToUpper() == nameFromInput) {
 					isPass = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave(2)) {
-				name = DuckCreator.duckGroupData[2].ToString();
-				nameFromSave = PlayerPrefs.GetString ("duckData"+name+"_name");
+				duckId = DuckCreator.duckGroupData[2].ToString();
+				nameFromSave = PlayerPrefs.GetString ("duckData"+duckId+"_name");
 				print (nameFromSave+"/"+nameFromInput);
 				if (nameFromSave.ToUpper() == nameFromInput) {
 					isPass = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave(3)) {
-				name = DuckCreator.duckGroupData[3].ToString();
-				nameFromSave = PlayerPrefs.GetString ("duckData"+name+"_name");
+				duckId = DuckCreator.duckGroupData[3].ToString();
+				nameFromSave = PlayerPrefs.GetString ("duckData"+duckId+"_name");
 				print (nameFromSave.ToUpper()+"/"+nameFromInput);
 				if (nameFromSave.ToUpper() == nameFromInput) {
 					isPass = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave(4)) {
-				name = DuckCreator.duckGroupData[4].ToString();
-				nameFromSave = PlayerPrefs.GetString ("duckData"+name+"_name");
+				duckId = DuckCreator.duckGroupData[4].ToString();
+				nameFromSave = PlayerPrefs.GetString ("duckData"+duckId+"_name");
 				print (nameFromSave.ToUpper()+"/"+nameFromInput);
 				if (nameFromSave.ToUpper() == nameFromInput) {
 					isPass = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave(5)) {
-				name = DuckCreator.duckGroupData[5].ToString();
-				nameFromSave = PlayerPrefs.GetString ("duckData"+name+"_name");
+				duckId = DuckCreator.duckGroupData[5].ToString();
+				nameFromSave = PlayerPrefs.GetString ("duckData"+duckId+"_name");
 				print (nameFromSave.ToUpper()+"/"+nameFromInput);
 				if (nameFromSave.ToUpper() == nameFromInput) {
 					isPass = false;
