@@ -24,10 +24,10 @@
                 //-------svg --------
                 int number = (int.Parse(xmltag[4] + string.Empty) - 1) * 3 + (int.Parse(xmltag[9] + string.Empty) - 1) + 1;
                 Debug.Log(number);
-                GameObject oo = GameObject.Find("NPC");
+                GameObject npc = GameObject.Find("NPC");
                 // Loads Talknpc19 for the example tag.
-                SVGAsset cccc4 = Resources.Load("npctalksvg/Talknpc" + number)as SVGAsset;
-                oo.GetComponent<SVGImage>().vectorGraphics = cccc4;
+                SVGAsset talkImage = Resources.Load("npctalksvg/Talknpc" + number)as SVGAsset;
+                npc.GetComponent<SVGImage>().vectorGraphics = talkImage;
 
 			}
 
