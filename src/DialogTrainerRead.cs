@@ -31,10 +31,10 @@
 						
                         // Clones the scene's "lock" object and places it 20 units up on the
                         // button.
-                        GameObject aa = (GameObject)Instantiate(GameObject.Find("lock"));
-                        aa.transform.parent = GameObject.Find("B Minigame " + i).transform;
+                        GameObject lockIcon = (GameObject)Instantiate(GameObject.Find("lock"));
+                        lockIcon.transform.parent = GameObject.Find("B Minigame " + i).transform;
 						
-                        aa.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 20);
+                        lockIcon.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 20);
 						
 						
 						
