@@ -5,8 +5,8 @@ using UnityEngine.UI;
 public class selectminigamescene : MonoBehaviour {
 	public static string[] minigamelist = new string[31];
 	public static bool[] hasminigame = new bool[31];
-	void buttonclick(string sa){
-		Application.LoadLevel (minigamelist[Convert.ToInt16(sa)-1]);
+	void buttonclick(string buttonName){
+		Application.LoadLevel (minigamelist[Convert.ToInt16(buttonName)-1]);
 	}
 	// Use this for initialization
 	void Start () {
@@ -81,18 +81,18 @@ public class selectminigamescene : MonoBehaviour {
 		minigamelist [30] = "";
 
 		for (int i = 1; i < 31; i++) {
-			GameObject btg = GameObject.Find ("Canvas/" + i);
-			Button btgb = btg.GetComponent<Button> ();
+			GameObject buttonObject = GameObject.Find ("Canvas/" + i);
+			Button button = buttonObject.GetComponent<Button> ();
 			// A slot with no scene name is hidden as an unavailable one is.
 			if (hasminigame[i-1] && minigamelist[i-1] != "") {
-				btgb.onClick.AddListener (() => {
-					buttonclick (btg.name);
+				button.onClick.AddListener (() => {
+					buttonclick (buttonObject.name);
 				});
 			}else{
-				Vector2 positionhead = btgb.transform.position;
+				Vector2 positionhead = button.transform.position;
 				positionhead.x=-10000000;
-				btgb.transform.position = positionhead;
-				btgb.enabled=false;
+				button.transform.position = positionhead;
+				button.enabled=false;
 			}
 		}
 
