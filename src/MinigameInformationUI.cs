@@ -17,13 +17,9 @@ public class MinigameInformationUI : MonoBehaviour
 
     public static float getExp(float _score)
     {
-        float totalExp = 0;
-
         // Example: a score of 7.5 with a multiplier of 2 gives 15 exp. Floor drops the fraction,
         // so 3.4 × 1 gives 3.
-        totalExp = Mathf.Floor(((_score) * multiplier));
-
-        return totalExp;
+        return Mathf.Floor(((_score) * multiplier));
     }
     public void onClick(string id){
         if (id == "closeTutorial"){
