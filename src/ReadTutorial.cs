@@ -48,9 +48,9 @@ public class ReadTutorial : MonoBehaviour
         }
         // tutorialName must contain an underscore. The segment after the first one is sent as the
         // analytics log value.
-        var temp = tutorialName.Split('_');
-        print("analytic XXXXXX = " + temp[1]);
-        gameObject.GetComponent<SceneAnalytics>().logData = temp[1];
+        var nameParts = tutorialName.Split('_');
+        print("analytic XXXXXX = " + nameParts[1]);
+        gameObject.GetComponent<SceneAnalytics>().logData = nameParts[1];
         gameObject.GetComponent<SceneAnalytics>().setLog();
 
     }
