@@ -42,17 +42,17 @@ public class uifollow : MonoBehaviour {
 
 			// Gives the on-screen size of the element, scaled by its own scale and the canvas
 			// scale, so it can be compared with screen coordinates.
-			float tazx=rct.rect.width* rct.transform.localScale.x* root.localScale.x;
-			float tazy=rct.rect.height* rct.transform.localScale.y* root.localScale.y;
+			float width=rct.rect.width* rct.transform.localScale.x* root.localScale.x;
+			float height=rct.rect.height* rct.transform.localScale.y* root.localScale.y;
 			
 			// If the right half of the element would pass the camera's right edge, the element
 			// flips to the opposite side of the target.
-			if((_DestinationPos.x+tazx/2)>camright.x)
+			if((_DestinationPos.x+width/2)>camright.x)
 			{
 				_DestinationPos.x =_OppositePos.x;
 			}
-			if(_DestinationPos.y+tazy/2>camright.y)
-				_DestinationPos.y=camright.y-tazy/2;
+			if(_DestinationPos.y+height/2>camright.y)
+				_DestinationPos.y=camright.y-height/2;
 		}
 		GetComponent<RectTransform> ().position =_DestinationPos;
 	}
