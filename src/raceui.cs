@@ -17,23 +17,23 @@ public class raceui : MonoBehaviour {
 
 
             racespeedup = 1000;
-            GameObject bfloater = GameObject.Find("boost");
+            GameObject existing = GameObject.Find("boost");
             // If a "boost" effect already exists, the speed is raised but no second effect is
             // spawned.
-            if (bfloater != null) {
+            if (existing != null) {
                 return;
             }
-            GameObject boats = (GameObject)Resources.Load("tounament prf/vfx_boost");
-            GameObject boat = (GameObject)Instantiate(boats);
-            boat.name = "boost";
-            boat.transform.localScale = boat.transform.localScale * 0.5f;
+            GameObject boostPrefab = (GameObject)Resources.Load("tounament prf/vfx_boost");
+            GameObject boost = (GameObject)Instantiate(boostPrefab);
+            boost.name = "boost";
+            boost.transform.localScale = boost.transform.localScale * 0.5f;
 
-            Quaternion qq = boat.transform.rotation;
-            Vector3 e = qq.eulerAngles;
+            Quaternion rotation = boost.transform.rotation;
+            Vector3 e = rotation.eulerAngles;
             // z rotation is zeroed so the effect sits level whatever rotation the prefab has.
             e.z = 0;
-            qq.eulerAngles = e;
-            boat.transform.rotation = qq;
+            rotation.eulerAngles = e;
+            boost.transform.rotation = rotation;
             Debug.Log("down");
         }
     }
