@@ -48,12 +48,12 @@ public class raceres : MonoBehaviour {
         // Index 0 is never a real rank; ranks start at 1. Index 6 "-" matches the value teamrank
         // is reset to, meaning no rank has been recorded.
         string[] postfix ={ "UNUSE","1ST", "2ND", "3RD", "4TH","5TH","-"};
-        string[] tnature ={"UNUSE","WOO! YOU WON THE RACE!", "2ND PLACE, NOT BAD AT ALL", "3RD PLACE - TOO BAD!", "4th PLACE, EH OH...", "5th PLACE,.....", "-" };
+        string[] resultText ={"UNUSE","WOO! YOU WON THE RACE!", "2ND PLACE, NOT BAD AT ALL", "3RD PLACE - TOO BAD!", "4th PLACE, EH OH...", "5th PLACE,.....", "-" };
         // currentindex was already advanced past the race just run, so the rank of that race is at
         // currentindex - 1.
         Debug.Log("your rank" + tournamentducksetting.teamrank[tournamentlist.currentindex - 1]);
         GameObject.Find("Text Position").GetComponent<Text>().text = postfix[tournamentducksetting.teamrank[tournamentlist.currentindex - 1]];
-        GameObject.Find("Text Result").GetComponent<Text>().text = tnature[tournamentducksetting.teamrank[tournamentlist.currentindex - 1]];
+        GameObject.Find("Text Result").GetComponent<Text>().text = resultText[tournamentducksetting.teamrank[tournamentlist.currentindex - 1]];
         // presentkey is cleared on every result and set only when a new key is granted, so the
         // value shown never carries over from an earlier race.
         presentkey = "-1";
