@@ -10,8 +10,8 @@ public class WarpTrigger : MonoBehaviour {
 	public GameObject warpTo;
 	GameObject vfxaura;
 	GameObject vfxwarp;
-	static GameObject vfxwarpm;
-	static GameObject vfxauram = null;
+	static GameObject vfxwarpPrefab;
+	static GameObject vfxauraPrefab = null;
 
 	static public bool animationSpeedMode = false;
 
@@ -19,10 +19,10 @@ public class WarpTrigger : MonoBehaviour {
 	void Start () {
 
 		// The prefabs are static, so they load once and every pad shares them.
-		if(vfxauram == null)
+		if(vfxauraPrefab == null)
 		{
-			vfxwarpm = Resources.Load ("tounament prf/VFX_teleport") as GameObject;
-			vfxauram = Resources.Load ("tounament prf/VFX_teleport_aura") as GameObject;
+			vfxwarpPrefab = Resources.Load ("tounament prf/VFX_teleport") as GameObject;
+			vfxauraPrefab = Resources.Load ("tounament prf/VFX_teleport_aura") as GameObject;
 		}
 	}
 	
@@ -42,7 +42,7 @@ public class WarpTrigger : MonoBehaviour {
 			// second.
 			pc.warpdelay = warpDelay * tournamentducksetting.currentmapdata[pc.mapindex].duck[pc.duckindex].intel/100;
 			pc.warpto = warpTo;
-			vfxaura=Instantiate(vfxauram);
+			vfxaura=Instantiate(vfxauraPrefab);
 			other.gameObject.GetComponent<PlayerClass>().warpaura=vfxaura;
 			vfxaura.AddComponent<Warp_AP>().player=other.gameObject;
 			// The aura hides 0.15 s before the warp ends, shows again 0.3 s later and is destroyed
@@ -104,11 +104,11 @@ public class WarpTrigger : MonoBehaviour {
 					hidewhen=-1;
 
 
-					GameObject vfxfrom=Instantiate(vfxwarpm);
+					GameObject vfxfrom=Instantiate(vfxwarpPrefab);
 					vfxfrom.transform.position = player.transform.position+Vector3.up*0.75f;
 					// The second effect is placed at the warp target, so the target must still
 					// exist when the hide timer runs out.
-					vfxfrom=Instantiate(vfxwarpm);
+					vfxfrom=Instantiate(vfxwarpPrefab);
 					vfxfrom.GetComponent<Animator>().speed=1;
 					vfxfrom.transform.position= player.GetComponent<PlayerClass>().warpto.transform.position+Vector3.up*0.75f;
 
