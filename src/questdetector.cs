@@ -196,24 +196,24 @@ public class questdetector: MonoBehaviour {
 			countdowntime = 0;
 		} else {
 			if(arrowclick){
-				var guiTextObject = gameObject;
+				var hub = gameObject;
 
-				Debug.Log (guiTextObject.name);
+				Debug.Log (hub.name);
 				onlineselectfriendCtrl.backScene = Application.loadedLevelName;
 				DuckManagement.backScene = Application.loadedLevelName;
-				guiTextObject.GetComponent<tournamentlist> ().applylist ();
-				guiTextObject.GetComponent<tournamentducksetting> ().applydata ();
+				hub.GetComponent<tournamentlist> ().applylist ();
+				hub.GetComponent<tournamentducksetting> ().applydata ();
 				DuckManagement.nextScene = "onlineselectfriend";
 				DuckManagement.sceneEvent = DuckManagement.eventList.select_duck;
 				raceres.town = Application.loadedLevelName;
 				// As in Awake, the last character of the first run entry becomes the race index.
-				var str = guiTextObject.GetComponent<tournamentlist> ().runlist [0];
+				var str = hub.GetComponent<tournamentlist> ().runlist [0];
 				str = str [str.Length - 1] + string.Empty;
 				raceres.index = str;
 
 				DialogNPCRead.xmltag = "area1_npc2";
 
-				itemlist.items = guiTextObject.GetComponent<itemlist> ().item;
+				itemlist.items = hub.GetComponent<itemlist> ().item;
 
 				LogInInterface.backscene = Application.loadedLevelName;
 				Application.LoadLevel ("UI Talk with NPC 2");
