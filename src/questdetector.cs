@@ -232,11 +232,11 @@ public class questdetector: MonoBehaviour {
 			GameObject.Find ("Unlocked Crown").GetComponent<RectTransform> ().anchoredPosition = pos;
 
 			PlayerPrefs.SetString ("EndSinglePlayerMode", "yes");
-			GameObject friend = GameObject.Find ("Unlocked Improved Trainer");
-			pos = friend.GetComponent<RectTransform> ().anchoredPosition;
+			GameObject trainer = GameObject.Find ("Unlocked Improved Trainer");
+			pos = trainer.GetComponent<RectTransform> ().anchoredPosition;
 			pos.x = 0f;
 			pos.y = 0f;
-			friend.GetComponent<RectTransform> ().anchoredPosition = pos;
+			trainer.GetComponent<RectTransform> ().anchoredPosition = pos;
 		}
 		if (i == 1) {
 			Vector2 pos = GameObject.Find ("Unlocked Improved Trainer").GetComponent<RectTransform> ().anchoredPosition;
