@@ -36,7 +36,7 @@ public class questdetector: MonoBehaviour {
 	public static int adsmul=2;
 	public bool timefake=false;
 
-	int timesget=15; //timelooptosend
+	int payoutMinutes=15; //timelooptosend
 
 	public int gemadd=2;
 
@@ -89,10 +89,10 @@ public class questdetector: MonoBehaviour {
 			if (PlayerPrefs.HasKey ("NextGemTime")) {
 				string ngt = PlayerPrefs.GetString ("NextGemTime");
 				DateTime NextGemTime = Convert.ToDateTime (ngt);
-				// Each timesget minutes past NextGemTime, after the first, adds one extra payout:
-				// with timesget 15 and 47 minutes, 47/15 - 1 = 2. Below 15 minutes the result is
+				// Each payoutMinutes minutes past NextGemTime, after the first, adds one extra payout:
+				// with payoutMinutes 15 and 47 minutes, 47/15 - 1 = 2. Below 15 minutes the result is
 				// -1 and is clamped to 0.
-				int Gemadd = (int)(internetdateTime - NextGemTime).TotalMinutes / timesget - 1;
+				int Gemadd = (int)(internetdateTime - NextGemTime).TotalMinutes / payoutMinutes - 1;
 				Debug.Log ("CurrentTime :" + internetdateTime.ToString ());
 				Debug.Log ("LastGetTime :" + NextGemTime.ToString ());
 				Debug.Log ("Delta Minutes :" + (internetdateTime - NextGemTime).Minutes);
@@ -114,12 +114,12 @@ public class questdetector: MonoBehaviour {
 		if (www.error != null) {
 			GameObject.Find("Debug").GetComponent<Text>().text+="\n\rtime error";
 			// Without web time the device clock sets the next payout, as Awake's fallback does.
-			PlayerPrefs.SetString("NextGemTime",DateTime.Now.AddMinutes(timesget).ToString());
+			PlayerPrefs.SetString("NextGemTime",DateTime.Now.AddMinutes(payoutMinutes).ToString());
 		} else {
 			#region by HTML
 			string time=Regex.Match(www.text,@"(?<=\btime="")[^""]*").Value;
 			double milliseconds=Convert.ToInt64(time)/1000.0;
-			DateTime NextGemTime=new DateTime(1970,1,1).AddMilliseconds(milliseconds).ToLocalTime().AddMinutes(timesget);
+			DateTime NextGemTime=new DateTime(1970,1,1).AddMilliseconds(milliseconds).ToLocalTime().AddMinutes(payoutMinutes);
 			#endregion
 			GameObject.Find("Debug").GetComponent<Text>().text+="\n\r Next GemTime Update";
 			// Stored with the current culture's DateTime format and read back with
@@ -288,7 +288,7 @@ public class questdetector: MonoBehaviour {
 			// Local-clock fallback, so a key exists before web time arrives; timefake makes Update
 			// overwrite it.
 			if(!PlayerPrefs.HasKey("NextGemTime")){
-				DateTime date=DateTime.Now.AddMinutes(timesget);
+				DateTime date=DateTime.Now.AddMinutes(payoutMinutes);
 				PlayerPrefs.SetString("NextGemTime",date.ToString());
 				timefake=true;
 			}
@@ -434,9 +434,9 @@ public class questdetector: MonoBehaviour {
 				}
 				if(internetdateTime!=DateTime.MinValue){
 					// timefake means NextGemTime was set from the device clock in Awake, so it is
-					// replaced here by web time plus timesget minutes.
+					// replaced here by web time plus payoutMinutes minutes.
 					if(!PlayerPrefs.HasKey("NextGemTime")||timefake){
-						DateTime date=internetdateTime.AddMinutes(timesget);
+						DateTime date=internetdateTime.AddMinutes(payoutMinutes);
 						PlayerPrefs.SetString("NextGemTime",date.ToString());
 						timefake=false;
 					}
@@ -470,9 +470,9 @@ public class questdetector: MonoBehaviour {
 						GameObject.Find ("Get 2X Gems").transform.localScale =new Vector3(1.000621f,1.000621f,1f);
 						GameObject.Find ("No Fill").transform.localScale =new Vector3(0f,1.000621f,1f);
 						free.GetComponent<RectTransform> ().anchoredPosition=new Vector2(0,0);
-						// Restart at timesget*60 = 900 seconds. NextGemTime then stores the new
+						// Restart at payoutMinutes*60 = 900 seconds. NextGemTime then stores the new
 						// target from web time in the background.
-						countdowntime=timesget*60;
+						countdowntime=payoutMinutes*60;
 						StartCoroutine(NextGemTime());
 					}else{
 
