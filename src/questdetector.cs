@@ -92,16 +92,16 @@ public class questdetector: MonoBehaviour {
 				// Each payoutMinutes minutes past NextGemTime, after the first, adds one extra payout:
 				// with payoutMinutes 15 and 47 minutes, 47/15 - 1 = 2. Below 15 minutes the result is
 				// -1 and is clamped to 0.
-				int Gemadd = (int)(internetdateTime - NextGemTime).TotalMinutes / payoutMinutes - 1;
+				int extraPayouts = (int)(internetdateTime - NextGemTime).TotalMinutes / payoutMinutes - 1;
 				Debug.Log ("CurrentTime :" + internetdateTime.ToString ());
 				Debug.Log ("LastGetTime :" + NextGemTime.ToString ());
 				Debug.Log ("Delta Minutes :" + (internetdateTime - NextGemTime).Minutes);
-				Debug.Log ("GemAdd :" + Gemadd);
-				if (Gemadd < 0) {
-					Gemadd = 0;
-					Debug.Log ("GemAdd Zero :" + Gemadd);
+				Debug.Log ("GemAdd :" + extraPayouts);
+				if (extraPayouts < 0) {
+					extraPayouts = 0;
+					Debug.Log ("GemAdd Zero :" + extraPayouts);
 				}
-				gemlongtimes = Gemadd;
+				gemlongtimes = extraPayouts;
 			}
 
 		}
