@@ -87,8 +87,7 @@ public class questdetector: MonoBehaviour {
 			internetdateTime = dateTime;
 
 			if (PlayerPrefs.HasKey ("NextGemTime")) {
-				string ngt = PlayerPrefs.GetString ("NextGemTime");
-				DateTime NextGemTime = Convert.ToDateTime (ngt);
+				DateTime NextGemTime = Convert.ToDateTime (PlayerPrefs.GetString ("NextGemTime"));
 				// Each payoutMinutes minutes past NextGemTime, after the first, adds one extra payout:
 				// with payoutMinutes 15 and 47 minutes, 47/15 - 1 = 2. Below 15 minutes the result is
 				// -1 and is clamped to 0.
@@ -446,8 +445,7 @@ public class questdetector: MonoBehaviour {
 					// 10:07:30 give 7*60+30 = 450 seconds; a stored time already passed gives a
 					// negative value and pays at once.
 					if(countdowntime==999999){
-						string ngt = PlayerPrefs.GetString("NextGemTime");
-						DateTime NextGemTime = Convert.ToDateTime(ngt);
+						DateTime NextGemTime = Convert.ToDateTime(PlayerPrefs.GetString("NextGemTime"));
 						Debug.Log(NextGemTime.ToString()+"____"+internetdateTime.ToString());
 						countdowntime = (NextGemTime-internetdateTime).Minutes*60+(NextGemTime-internetdateTime).Seconds*1.0f;
 					}else{
