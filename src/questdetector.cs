@@ -48,7 +48,7 @@ public class questdetector: MonoBehaviour {
 	public static float delayiconquest = 1.0f;
 
 	// with this package, we still need a delegate to use as the callback
-	static Action<bool> bs;
+	static Action<bool> connectionCallback;
 
 	IEnumerator checkInternetConnection(Action<bool> action){
 		WWW www = new WWW("http://google.com");
@@ -527,7 +527,7 @@ public class questdetector: MonoBehaviour {
 	/// <summary>
 	/// Matches Action&lt;bool&gt;, so it can serve as a connection callback.
 	/// </summary>
-	static void bt(bool isConnected){
+	static void setConnection(bool isConnected){
 		connection = isConnected;
 	}
 }
