@@ -185,11 +185,11 @@ public class AnimationBG : MonoBehaviour {
 		}
 		Vector3 newPos = newObj.transform.position;
 		Bounds spriteBound = newObj.GetComponent<SpriteRenderer>().bounds;
-		float spriteWeight = spriteBound.max.x - spriteBound.min.x;
+		float spriteWidth = spriteBound.max.x - spriteBound.min.x;
 		float spriteHeight = spriteBound.max.y - spriteBound.min.y;
 
 		// Example: width 4, root at -5, tile 3 goes to -5 + 4*2 = 3.
-		newPos.x = parentPos.x + (spriteWeight * (number -1));
+		newPos.x = parentPos.x + (spriteWidth * (number -1));
 		if(posY != -9999){
 			newPos.y = posY;
 		}else{
@@ -208,9 +208,9 @@ public class AnimationBG : MonoBehaviour {
 		Vector3 camPos = Camera.main.transform.position;
 		Vector3 targetPos = target.transform.position;
 		Bounds spriteBound = target.GetComponent<SpriteRenderer>().bounds;
-		float spriteWeight = spriteBound.max.x - spriteBound.min.x;
+		float spriteWidth = spriteBound.max.x - spriteBound.min.x;
 		
-		if(targetPos.x + (spriteWeight/2) < (camPos.x-(c_width/2))){
+		if(targetPos.x + (spriteWidth/2) < (camPos.x-(c_width/2))){
 			Destroy(target);
 			isDestroy = true;
 		}

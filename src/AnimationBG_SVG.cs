@@ -161,11 +161,11 @@ public class AnimationBG_SVG : MonoBehaviour {
 		}
 		Vector3 newPos = newObj.transform.position;
 		Bounds spriteBound = newObj.GetComponent<MeshRenderer>().bounds;
-		float spriteWeight = spriteBound.max.x - spriteBound.min.x;
+		float spriteWidth = spriteBound.max.x - spriteBound.min.x;
 		float spriteHeight = spriteBound.max.y - spriteBound.min.y;
 
 
-		newPos.x = parentPos.x + (spriteWeight * (number -1));
+		newPos.x = parentPos.x + (spriteWidth * (number -1));
 		if(posY != -9999){
 			newPos.y = posY;
 		}else{
@@ -184,9 +184,9 @@ public class AnimationBG_SVG : MonoBehaviour {
 		Vector3 camPos = Camera.main.transform.position;
 		Vector3 targetPos = target.transform.position;
 		Bounds spriteBound = target.GetComponent<MeshRenderer>().bounds;
-		float spriteWeight = spriteBound.max.x - spriteBound.min.x;
+		float spriteWidth = spriteBound.max.x - spriteBound.min.x;
 		
-		if(targetPos.x + (spriteWeight/2) < (camPos.x-(c_width/2))){
+		if(targetPos.x + (spriteWidth/2) < (camPos.x-(c_width/2))){
 			Destroy(target);
 			isDestroy = true;
 		}
