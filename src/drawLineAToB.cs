@@ -13,8 +13,8 @@ public class drawLineAToB : MonoBehaviour {
 		// Draws from this object to the joint's connected body. Both components and a connected
 		// body must exist every frame.
 		LineRenderer lineRenderer = GetComponent<LineRenderer>(); //Drag the line renderer to this object in the inspector
-		DistanceJoint2D test = GetComponent<DistanceJoint2D>();
-		GameObject other = ((Joint2D)test).connectedBody.gameObject;
+		DistanceJoint2D joint = GetComponent<DistanceJoint2D>();
+		GameObject other = ((Joint2D)joint).connectedBody.gameObject;
 		
 		lineRenderer.SetPosition(0, transform.position); //x,y and z position of the starting point of the line
 		lineRenderer.SetPosition(1, other.transform.position); //x,y and z position of the end point of the line
