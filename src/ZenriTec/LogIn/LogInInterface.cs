@@ -47,8 +47,7 @@ namespace ZenriTec.LogIn
                 Debug.Log(userdetail);
                 string ducklists = DuckSaveDataToJson.createJson();
                 Debug.Log(ducklists);
-                string url_update = updatedata.upload(userdetail, ducklists);
-                www = new WWW(url_update);
+                www = new WWW(updatedata.upload(userdetail, ducklists));
                 StartCoroutine(waitforSend());
                 haveid = true;
             }
@@ -120,8 +119,7 @@ namespace ZenriTec.LogIn
             Debug.Log(WWW.UnEscapeURL(www.text) + " " + url_ratemyduck);
 
 
-            string url_update = updatedata.download();
-            www = new WWW(url_update);
+            www = new WWW(updatedata.download());
             yield return www;
             Debug.Log(WWW.UnEscapeURL(www.text));
 
