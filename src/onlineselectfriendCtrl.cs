@@ -61,15 +61,14 @@ public class onlineselectfriendCtrl : MonoBehaviour {
 		updatedata.id = go.name;
 		GameObject.Find ("sHeading").GetComponent<Text>().text = go.transform.Find("FriendName").gameObject.GetComponent<Text>().text + " 's Duck";
 
-		string jsonStr = updatedata.download();
-		StartCoroutine(waitforSend(jsonStr,updatedata.id));
+		StartCoroutine(waitforSend(updatedata.download(),updatedata.id));
 	}
 
-	public IEnumerator waitforSend(string data, string id){
+	public IEnumerator waitforSend(string url, string id){
 
-		Debug.Log (data);
-		WWW www = new WWW(data);
-		Debug.Log (data);
+		Debug.Log (url);
+		WWW www = new WWW(url);
+		Debug.Log (url);
 
 
 		yield return www;
