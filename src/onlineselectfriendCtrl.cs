@@ -130,26 +130,26 @@ public class onlineselectfriendCtrl : MonoBehaviour {
 					GameObject.Find("duckname"+i).GetComponent<Text>().text = string.Empty;
 
 					// Only indices 0 to 5 are summed; index 6 is shown below but not counted.
-					float friend_avr = 0  + allducks.ducklists[statusindex].status[0] + allducks.ducklists[statusindex].status[1] 
+					float friend_total = 0  + allducks.ducklists[statusindex].status[0] + allducks.ducklists[statusindex].status[1] 
 						+ allducks.ducklists[statusindex].status[2] 
 						+ allducks.ducklists[statusindex].status[3]
 						+ allducks.ducklists[statusindex].status[4] 
 						+ allducks.ducklists[statusindex].status[5];
 
-					float you_avr = 0  + AccessData.getExp(AccessData.typeEXP.expRun) + AccessData.getExp(AccessData.typeEXP.expSwim) + AccessData.getExp(AccessData.typeEXP.expFly) + AccessData.getExp(AccessData.typeEXP.expClimb) + AccessData.getExp(AccessData.typeEXP.expJump) + AccessData.getExp(AccessData.typeEXP.expInt);
+					float you_total = 0  + AccessData.getExp(AccessData.typeEXP.expRun) + AccessData.getExp(AccessData.typeEXP.expSwim) + AccessData.getExp(AccessData.typeEXP.expFly) + AccessData.getExp(AccessData.typeEXP.expClimb) + AccessData.getExp(AccessData.typeEXP.expJump) + AccessData.getExp(AccessData.typeEXP.expInt);
 
 
-					Debug.Log(you_avr+"   vs   "+friend_avr);
+					Debug.Log(you_total+"   vs   "+friend_total);
 					// The <= lets a tie go to the later duck, and the -1 start means the first
 					// non-empty duck is always taken.
-					if(highstat <= friend_avr)
+					if(highstat <= friend_total)
 					{
 
 					matchDuck = data02;
 					matchID = allduck.duckData[i].id;
 					matchFacebook = updatedata.id;
 					matchData = allducks.ducklists[statusindex].status;
-					highstat = friend_avr;
+					highstat = friend_total;
 
 					// The labels don't follow status order: jNumber reads index 1, sNumber 2,
 					// fNumber 3, cNumber 4. Each status array needs at least 7 entries.
