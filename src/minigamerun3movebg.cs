@@ -27,19 +27,19 @@ public class minigamerun3movebg : MonoBehaviour
             {
                 GameObject obj = transform.Find(index + string.Empty + subidx).gameObject;
 
-                minigamerun3platf zcc = obj.GetComponent<minigamerun3platf>();
-                if (zcc.directtion == -1)
+                minigamerun3platf platform = obj.GetComponent<minigamerun3platf>();
+                if (platform.directtion == -1)
                 {
                     // Downward platforms use downspeedamp, e.g. (0.5 + 0.3) * 0.5 = 0.4.
-                    zcc.currentspeed = (cam.startspeed + random) * cam.downspeedamp;
+                    platform.currentspeed = (cam.startspeed + random) * cam.downspeedamp;
                 }
                 else {
-                    zcc.currentspeed = (cam.startspeed + random) * cam.upspeedamp;
+                    platform.currentspeed = (cam.startspeed + random) * cam.upspeedamp;
                 }
                 // Speed is capped at 10 however far the start speed has climbed.
-                if (zcc.currentspeed > 10)
+                if (platform.currentspeed > 10)
                 {
-                    zcc.currentspeed = 10;
+                    platform.currentspeed = 10;
                 }
 
             }
