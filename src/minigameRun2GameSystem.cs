@@ -146,7 +146,7 @@ public class minigameRun2GameSystem : MonoBehaviour {
 
                 // The 2-unit margin on each side keeps coins away from the floor edges; a floor
                 // under 4 units wide gives min above max.
-                pp.x = (float)Random.Range(min.x +2, max.x -2);
+                pp.x = Random.Range(min.x +2, max.x -2);
                 coin.transform.position = pp;
             }
         }
