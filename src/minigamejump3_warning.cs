@@ -32,7 +32,7 @@ public class minigamejump3_warning : MonoBehaviour {
             {
 
 			// The int overload of Random.Range excludes the maximum, so prf indexes 1 to 4.
-			GameObject iobj = GameObject.Instantiate(Camera.main.GetComponent<minigamejump3>().prf[(int)Random.Range(1,5)]);
+			GameObject iobj = GameObject.Instantiate(Camera.main.GetComponent<minigamejump3>().prf[Random.Range(1,5)]);
 			Vector3 ilscale = iobj.transform.localScale;
 			ilscale.x = 0.5F;ilscale.y = 0.5F;
 			iobj.transform.localScale = ilscale;
