@@ -16,10 +16,10 @@ public class minigamerun3touchctrl : MonoBehaviour {
 		for(int t = 0 ; t < Input.touchCount ; t++)
 		{
 			// Touches are matched by fingerId because touch indices can change between frames.
-			int idx = Input.GetTouch(t).fingerId;
-			if(multitouchzone.touchlist.ContainsKey(idx) ) 
+			int fingerId = Input.GetTouch(t).fingerId;
+			if(multitouchzone.touchlist.ContainsKey(fingerId) ) 
 			{
-				if(multitouchzone.touchlist[idx].gameObject == buttonright)
+				if(multitouchzone.touchlist[fingerId].gameObject == buttonright)
 				{
                     EasyAccessBase.G0_setSpeedX(gameObject, 4.0F);
                     DuckSpriteAnimationControl.setPlay(GameObject.Find("duck"),DuckSpriteAnimationControl.ActingList.run, 0 );
