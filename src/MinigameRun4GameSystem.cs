@@ -59,11 +59,11 @@ public class MinigameRun4GameSystem : MonoBehaviour
 	/// </summary>
 	public bool PauseGame()
 	{
-		bool p = false;
+		bool resumed = false;
 		if (speed == 0) 
 		{
 			speed = lastSpeed;
-			p = true;
+			resumed = true;
 		} 
 		else
 		{
@@ -71,7 +71,7 @@ public class MinigameRun4GameSystem : MonoBehaviour
 			speed = 0;
 			gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		}
-		return p;
+		return resumed;
 	}
 	void Update()
 	{
