@@ -47,9 +47,9 @@ public class MinigameRun4Control : MonoBehaviour
         MinigameRun4Control.player = gameObject;
 
         Vector3 spp = Camera.main.transform.position;
-        Vector3 player = gameObject.transform.position;
+        Vector3 playerPos = gameObject.transform.position;
         // Game over once the body falls more than 2 units behind the left edge of the camera view.
-        if( (spp.x - aspectset.horzExtent) >= (player.x + 2) )
+        if( (spp.x - aspectset.horzExtent) >= (playerPos.x + 2) )
         {
             MinigameRun4GameSystem.speed = 0;
             system.GetComponent<MinigameRun4GameSystem>().gameover();
