@@ -74,7 +74,7 @@ public class control_minigamejump3 : MonoBehaviour {
 			key [KeyCode.LeftArrow] = Input.GetKeyDown (KeyCode.LeftArrow);
 		}
 
-		float idx = 0;
+		float direction = 0;
 		bool isup = false;
 
 		if (Input.GetKeyDown (KeyCode.UpArrow) || isup)
@@ -92,32 +92,32 @@ public class control_minigamejump3 : MonoBehaviour {
 		if (Input.GetKeyUp (KeyCode.LeftArrow)) {
 			key [KeyCode.LeftArrow] = false;
 		}
-		// Right wins when both directions are held, so idx stays within -1..1 before the rotation
+		// Right wins when both directions are held, so direction stays within -1..1 before the rotation
 		// adjustment.
 		if (key [KeyCode.RightArrow]) {
-			idx += 1.0f;
+			direction += 1.0f;
 
 		} else if (key [KeyCode.LeftArrow]) {
-			idx -= 1.0f;
+			direction -= 1.0f;
 		}
-		if (idx == 0) {
+		if (direction == 0) {
             DuckSpriteAnimationControl.setPlay(GameObject.Find("DuckMaster"), DuckSpriteAnimationControl.ActingList.stand,0);
 		} else {
             DuckSpriteAnimationControl.setPlay(GameObject.Find("DuckMaster"), DuckSpriteAnimationControl.ActingList.run, 0);
         }
 
-		// The rotation adjustment can push idx to -2..2, so horizontal speed ranges from -6 to 6.
+		// The rotation adjustment can push direction to -2..2, so horizontal speed ranges from -6 to 6.
 		if (rotation > 5.0f) {
-			idx -= 1;
+			direction -= 1;
 		} else if (rotation < -5.0f) {
-			idx += 1;
+			direction += 1;
 		}
 
 
 
 
 		// Only x is overwritten; y keeps the physics value so gravity and jumps still act.
-		GetComponent<Rigidbody2D> ().velocity = new Vector2 (idx * 3.0f, GetComponent<Rigidbody2D> ().velocity.y);
+		GetComponent<Rigidbody2D> ().velocity = new Vector2 (direction * 3.0f, GetComponent<Rigidbody2D> ().velocity.y);
 
 		headhit.transform.position = new Vector2 (transform.position.x, transform.position.y + 0.75F);
 		foothit.transform.position = new Vector2 (transform.position.x, transform.position.y - 0.25F);
@@ -130,9 +130,9 @@ public class control_minigamejump3 : MonoBehaviour {
         pcam.y = pcam.y + ((cam_y - pcam.y) / 8);
         m_camera.transform.position = pcam;
 
-        // Keeps the last facing when idle; idx of 2 would also double the sprite width.
-        if (idx != 0) {
-			image.transform.localScale = new Vector3 (0.5F * idx, 0.5F, image.transform.localScale.z);
+        // Keeps the last facing when idle; direction of 2 would also double the sprite width.
+        if (direction != 0) {
+			image.transform.localScale = new Vector3 (0.5F * direction, 0.5F, image.transform.localScale.z);
 		}
 
         // Falling 5 units below the camera ends the game; the pause flag makes the fade start only
