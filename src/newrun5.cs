@@ -107,8 +107,8 @@ public class newrun5: MonoBehaviour {
 	public GameObject player;
 	public float jumpx;
 	public void addOne(int r = -1, bool free=false) {
-		var dd = Instantiate(ice);
-		var pp = dd.transform.position;
+		var block = Instantiate(ice);
+		var pp = block.transform.position;
 		int rnd = UnityEngine.Random.Range(0, 3);
 		if(r!=-1) {
 			rnd = r;
@@ -117,9 +117,9 @@ public class newrun5: MonoBehaviour {
 		// width 2 the third block (blockcount 2) lands at x = 5.
 		pp.x = icesize.x * blockcount+icesize.x/2;
 		pp.y = -8f + height[rnd];
-		dd.transform.position = pp;
-		dd.AddComponent<BoxCollider2D>();
-		var rec = dd.AddComponent<blockrec>();
+		block.transform.position = pp;
+		block.AddComponent<BoxCollider2D>();
+		var rec = block.AddComponent<blockrec>();
 		rec.current = rnd;
 		rec.prev = null;
 		// Links the previous block forward so a jump can read the height of the block after it.
@@ -135,14 +135,14 @@ public class newrun5: MonoBehaviour {
 			cc.y = -2.2f + height[rnd];
 			coin.transform.position = cc;
 		}
-		var dd2 = Instantiate(ice);
-		var br = dd2.AddComponent<blockpair>();
-		br.ground = dd;
-		br.br = rec;
-		br.rnd = rnd;
-		dd2.name = "deadtop";
-		dd2.transform.parent = top.transform;
-		var pp2 = dd2.transform.localPosition;
+		var ceilingPiece = Instantiate(ice);
+		var pair = ceilingPiece.AddComponent<blockpair>();
+		pair.ground = block;
+		pair.br = rec;
+		pair.rnd = rnd;
+		ceilingPiece.name = "deadtop";
+		ceilingPiece.transform.parent = top.transform;
+		var pp2 = ceilingPiece.transform.localPosition;
 		pp2.x = icesize.x * blockcount+icesize.x /2;
 		pp2.y = 2.27f + height[rnd];
 		// Every new block lowers the chance of a raised ceiling piece by spacerate_dec, but not
@@ -154,7 +154,7 @@ public class newrun5: MonoBehaviour {
 		if (UnityEngine.Random.Range(0, 100) < spacerate) {
 			free = true;
 		}
-		br.free = free;
+		pair.free = free;
 		 rec.killer = true;
 		// A free ceiling piece is lifted 2 units and has no collider, so the block under it does
 		// not kill.
@@ -162,15 +162,15 @@ public class newrun5: MonoBehaviour {
 			pp2.y = 2.27f + height[rnd]+2f;
 			rec.killer = false;
 		}
-		dd2.transform.localPosition = pp2;
-		var ss = dd2.transform.localScale;
+		ceilingPiece.transform.localPosition = pp2;
+		var ss = ceilingPiece.transform.localScale;
 		// Flips the ceiling piece upside down so it hangs from the top.
 		ss.y = -1f;
-		dd2.transform.localScale = ss;
+		ceilingPiece.transform.localScale = ss;
 		if (!free) {
-			dd2.AddComponent<BoxCollider2D>().isTrigger = false;
+			ceilingPiece.AddComponent<BoxCollider2D>().isTrigger = false;
 		}
-		rec.top = dd2;
+		rec.top = ceilingPiece;
 		blockcount += 1;
 	}
 	// Use this for initialization
