@@ -183,12 +183,12 @@ public class newrun5: MonoBehaviour {
 		state = 0;
 		player.AddComponent<plc>();
 		blockcount = 0;
-		var tdc = Instantiate(ice);
+		var sample = Instantiate(ice);
 		// The size of one ice block sets all horizontal spacing, so it is read before any block is
 		// placed.
-		icesize = tdc.GetComponent<MeshRenderer>().bounds.size;
-		Debug.Log("*********************************"+tdc.GetComponent<MeshRenderer>().bounds.size);
-		Destroy(tdc);
+		icesize = sample.GetComponent<MeshRenderer>().bounds.size;
+		Debug.Log("*********************************"+sample.GetComponent<MeshRenderer>().bounds.size);
+		Destroy(sample);
 		var pp = player.transform.position;
 		pp.x = icesize.x * blockcount +icesize.x /2;
 		player.transform.position = pp;
