@@ -255,9 +255,9 @@ public class newrun5: MonoBehaviour {
 					// heights 0..2 and entry 9 is a shared bonus added to every jump.
 					rb.AddForce(jumpPower[currectrec.current*3 + currectrec.after]+ jumpPower[9]);// 점프력
 				} else {
-					var xx = jumpPower[currectrec.current*3 + currectrec.after] + jumpPower[9];
-					xx.x = 0;
-					rb.AddForce( xx);// 점프력
+					var upForce = jumpPower[currectrec.current*3 + currectrec.after] + jumpPower[9];
+					upForce.x = 0;
+					rb.AddForce( upForce);// 점프력
 				}
 				jumpx = player.transform.position.x;
 				// Linking prev here is what later allows a backward jump from the next block.
@@ -275,17 +275,17 @@ public class newrun5: MonoBehaviour {
 				var rb = player.GetComponent<Rigidbody2D>();
 				// Same 3x3 table as the forward jump, but with the x force negated to jump
 				// backward.
-				var xx = jumpPower[currectrec.current*3 + currectrec.before];
-				xx.x = -jumpPower[currectrec.current*3 + currectrec.before].x;
+				var backForce = jumpPower[currectrec.current*3 + currectrec.before];
+				backForce.x = -jumpPower[currectrec.current*3 + currectrec.before].x;
 				if ( currectrec.prev.killer == false ||  (state < 3 && top.transform.position.y > 3f )) {
-					rb.AddForce( xx + jumpPower[9]);// 점프력
+					rb.AddForce( backForce + jumpPower[9]);// 점프력
 						currectrec = null;
 						backuprec = currectrec;
 					jumpx = player.transform.position.x;
 				} else {
-					var xy = xx + jumpPower[9];
-					xy.x = 0;
-					rb.AddForce( xy);// 점프력
+					var upForce = backForce + jumpPower[9];
+					upForce.x = 0;
+					rb.AddForce( upForce);// 점프력
 						currectrec = null;
 				}
 					currectrec = null;
