@@ -316,21 +316,21 @@ public class newrun5: MonoBehaviour {
 			// At the top of the rise every ceiling piece is first raised, then each is lowered
 			// again with a chance of (100 - spacerate)%, reshuffling which blocks are deadly.
 			if (top.transform.position.y > 9f) {
-				var dddd = GameObject.Find("top").transform.gameObject;
-				for (int i = 0, j = dddd.transform.childCount; i < j; i += 1) {
-					var objt = dddd.transform.GetChild(i).gameObject;
-					var plc = objt.GetComponent<blockpair>();
-					if (! plc.free) {
-						plc.free = true;
-						plc.br.killer = false;
+				var ceiling = GameObject.Find("top").transform.gameObject;
+				for (int i = 0, j = ceiling.transform.childCount; i < j; i += 1) {
+					var objt = ceiling.transform.GetChild(i).gameObject;
+					var pair = objt.GetComponent<blockpair>();
+					if (! pair.free) {
+						pair.free = true;
+						pair.br.killer = false;
 						var p = objt.transform.localPosition;
 						p.y += 2f;
 						objt.transform.localPosition = p;
 						Destroy(objt.GetComponent<BoxCollider2D>());
 					}
 					if (UnityEngine.Random.Range(0, 100) > spacerate) { // down
-						plc.free = false;
-						plc.br.killer = true;
+						pair.free = false;
+						pair.br.killer = true;
 						var p = objt.transform.localPosition;
 						p.y -= 2f;
 						objt.transform.localPosition = p;
