@@ -78,7 +78,7 @@ public class Swim_6_GameSystem : MonoBehaviour
             duck.GetComponent<Rigidbody2D>().isKinematic = false;
             sceneSpeed = 0;
             allowGameover = true;
-            AccessData.addExp(AccessData.typeEXP.expSwim, (int)score);
+            AccessData.addExp(AccessData.typeEXP.expSwim, score);
             CoinSystem.deposit();
             AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
         }
