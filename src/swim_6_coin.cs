@@ -10,11 +10,11 @@ public class Swim_6_Coin : MonoBehaviour
 
 	void Update ()
 	{
-		Vector3 spp = Camera.main.transform.position;
+		Vector3 camPos = Camera.main.transform.position;
 		Vector3 p = transform.position;
 		// Removed 10 units behind the camera; the shift by sceneSpeed each frame is per frame, not
 		// scaled by time.
-		if( (spp.x - p.x) > 10)
+		if( (camPos.x - p.x) > 10)
 		{
 			Destroy (gameObject);
 		}

@@ -29,11 +29,11 @@ public class Swim_6_Obstacle : MonoBehaviour
 			return;
 		}
 
-		Vector3 spp = Camera.main.transform.position;
+		Vector3 camPos = Camera.main.transform.position;
 		Vector3 p = transform.position;
 		// Leaving 10 units behind the camera frees a slot for the system to spawn another
 		// obstacle.
-		if( (spp.x - p.x) > 10)
+		if( (camPos.x - p.x) > 10)
 		{
 			Swim_6_GameSystem.obstacleCount -= 1;
 			Destroy (gameObject);

@@ -10,10 +10,10 @@ public class Swim_7_Coin : MonoBehaviour
 
 	void Update ()
 	{
-		Vector3 spp = Camera.main.transform.position;
+		Vector3 camPos = Camera.main.transform.position;
 		Vector3 p = transform.position;
 		// These coins do not move; the camera passes them and they are removed 10 units behind it.
-		if( (spp.x - p.x) > 10)
+		if( (camPos.x - p.x) > 10)
 		{
 			Destroy (gameObject);
 		}

@@ -80,11 +80,11 @@ public class Swim_7_System : MonoBehaviour
 			return;
 		}
 
-		Vector3 spp = Camera.main.transform.position;
+		Vector3 camPos = Camera.main.transform.position;
         if (!allowGameover)
         {
-            spp.x += sceneSpeed;
-            Camera.main.transform.position= spp;
+            camPos.x += sceneSpeed;
+            Camera.main.transform.position= camPos;
         }
 		
 		delayIncrease -= Time.deltaTime;
@@ -168,7 +168,7 @@ public class Swim_7_System : MonoBehaviour
 
                 Vector3 pCoin = coin.transform.position;
                 // Coins appear 10 units ahead of the camera.
-                pCoin.x = spp.x + 10;
+                pCoin.x = camPos.x + 10;
 				coin.transform.position = pCoin;
 			}
 		}
