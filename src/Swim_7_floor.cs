@@ -19,11 +19,11 @@ public class Swim_7_floor : MonoBehaviour
     void Update()
     {
 
-        Vector3 temp1 = Camera.main.transform.position;  // First Object
-        Vector3 temp2 = this.transform.position; // Second Object
+        Vector3 camPos = Camera.main.transform.position;  // First Object
+        Vector3 pos = this.transform.position; // Second Object
         
         Bounds F = this.GetComponent<BoxCollider2D>().bounds;
-        if (temp1.x - temp2.x > 20)
+        if (camPos.x - pos.x > 20)
         {
             // Any id other than 2 or 3 counts against floor1Count.
             if (id == 3)

@@ -15,13 +15,13 @@ public class Swim_8_Bg : MonoBehaviour
     void Update()
     {
 
-        Vector3 temp1 = Camera.main.transform.position;  // First Object
-        Vector3 temp2 = this.transform.position; // Second Object
+        Vector3 camPos = Camera.main.transform.position;  // First Object
+        Vector3 pos = this.transform.position; // Second Object
 
         Bounds F = this.GetComponent<BoxCollider2D>().bounds;
         // Despawn at 40 units behind the camera; the decrement lets Swim_8_System spawn a
         // replacement, keeping five pieces alive.
-        if (temp1.x - temp2.x > 40)
+        if (camPos.x - pos.x > 40)
         {
             Swim_8_System.floor1Count--;
             Destroy(this.gameObject);
@@ -30,7 +30,7 @@ public class Swim_8_Bg : MonoBehaviour
 
         // Scrolls left by a fixed amount per frame, not scaled by deltaTime, so scroll rate
         // follows frame rate.
-        temp2.x -= Swim_8_System.speed;
-        this.transform.position = temp2;
+        pos.x -= Swim_8_System.speed;
+        this.transform.position = pos;
     }
 }
