@@ -160,8 +160,8 @@ public class Swim_8_System : MonoBehaviour {
             if (lastFloor1 != null)
             {
                 Vector3 lastposition = lastFloor1.transform.position;
-                Bounds F = lastFloor1.GetComponent<BoxCollider2D>().bounds;
-                floorX1 = lastposition.x + F.size.x - speed;
+                Bounds floorBounds = lastFloor1.GetComponent<BoxCollider2D>().bounds;
+                floorX1 = lastposition.x + floorBounds.size.x - speed;
             }
             position.x = floorX1;
             floor.transform.position = position;
@@ -174,9 +174,9 @@ public class Swim_8_System : MonoBehaviour {
         if (allowNewPos)
         {
             allowNewPos = false;
-            Bounds A = area.GetComponent<Renderer>().bounds;
-            newX = Random.Range(A.min.x, A.max.x);
-            newY = Random.Range(A.min.y, A.max.y);
+            Bounds areaBounds = area.GetComponent<Renderer>().bounds;
+            newX = Random.Range(areaBounds.min.x, areaBounds.max.x);
+            newY = Random.Range(areaBounds.min.y, areaBounds.max.y);
             dx = newX - bubblepos.x;
             dy = newY - bubblepos.y;
 
