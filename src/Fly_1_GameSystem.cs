@@ -173,14 +173,14 @@ public class Fly_1_GameSystem : MonoBehaviour {
 			float posY = lastFood.transform.position.y + (distance/2);
 
 
-			int tt = 100;
+			int roll = 100;
 			// A special food is only rolled on every countCreateFood2-th spawn; the roll is 1 to
 			// 99, so a chance of 100 or more always succeeds on those spawns.
 			if(foodTotal%countCreateFood2==0){
-				tt = Random.Range(1,100);
+				roll = Random.Range(1,100);
 			}
 
-			if(tt<chanceCreateFood2){
+			if(roll<chanceCreateFood2){
 				lastFood = Instantiate(food2Pref);
 				lastFood.GetComponent<Fly_1_Food>().speed = food2Speed;
 			}else{
@@ -195,11 +195,11 @@ public class Fly_1_GameSystem : MonoBehaviour {
 
 
 			//create coin
-			tt = 100;
+			roll = 100;
 			if(foodTotal%countCreateCoin==0){
-				tt = Random.Range(1,100);
+				roll = Random.Range(1,100);
 			}
-			if(tt<chanceCreateCoin){
+			if(roll<chanceCreateCoin){
 				int zoneid = Random.Range(1,7);
 				posZone = GameObject.Find("foodzone"+zoneid).transform.position;
 				
@@ -214,11 +214,11 @@ public class Fly_1_GameSystem : MonoBehaviour {
 			}
 
 			//create obstacle
-			tt = 100;
+			roll = 100;
 			if(foodTotal%countCreateObstacle==0){
-				tt = Random.Range(1,100);
+				roll = Random.Range(1,100);
 			}
-			if(tt<chanceCreateObstacle){
+			if(roll<chanceCreateObstacle){
 				int zoneid = Random.Range(1,7);
 				posZone = GameObject.Find("foodzone"+zoneid).transform.position;
 				
