@@ -164,8 +164,8 @@ public class Fly_1_GameSystem : MonoBehaviour {
 
 			Vector3 posZone = GameObject.Find("foodzone"+lastZoneNumber).transform.position;
 
-			float rr = Random.Range(-0.5f,0.5f);
-			posZone.x = posZone.x + rr;
+			float offsetX = Random.Range(-0.5f,0.5f);
+			posZone.x = posZone.x + offsetX;
 
 			float distance = Random.Range(distanceFoodMin,distanceFoodMax);
 
@@ -203,8 +203,8 @@ public class Fly_1_GameSystem : MonoBehaviour {
 				int zoneid = Random.Range(1,7);
 				posZone = GameObject.Find("foodzone"+zoneid).transform.position;
 				
-				rr = Random.Range(-0.99f,0.99f);
-				posZone.x = posZone.x + rr;
+				offsetX = Random.Range(-0.99f,0.99f);
+				posZone.x = posZone.x + offsetX;
 				// Coins and obstacles sit halfway between the previous food and the new one.
 				posZone.y = posY;
 				
@@ -222,8 +222,8 @@ public class Fly_1_GameSystem : MonoBehaviour {
 				int zoneid = Random.Range(1,7);
 				posZone = GameObject.Find("foodzone"+zoneid).transform.position;
 				
-				rr = Random.Range(-0.99f,0.99f);
-				posZone.x = posZone.x + rr;
+				offsetX = Random.Range(-0.99f,0.99f);
+				posZone.x = posZone.x + offsetX;
 				posZone.y = posY;
 				
 				// The obstacle type grows harder as the background scrolls past 10, 20 and 30
