@@ -248,9 +248,9 @@ public class Fly_1_Contro : MonoBehaviour {
 				}
 				// Mirrors the heading when speed drops below zero. For example, currentAngle 20
 				// becomes 160 and fakeAngle becomes 250, so the duck now heads downward.
-				float tMove = currentAngle;
-				currentAngle = 180 - tMove;
-				fakeAngle = 270 - tMove;
+				float oldAngle = currentAngle;
+				currentAngle = 180 - oldAngle;
+				fakeAngle = 270 - oldAngle;
 
 
 				Vector3 scale = transform.localScale;
