@@ -30,23 +30,23 @@ public class fly3camera : MonoBehaviour {
 		for(i=0;i<5;i++){
 			GameObject newblock = GameObject.Instantiate(Camera.main.GetComponent<fly3camera>().block);
 			Vector2 size = newblock.transform.localScale;
-			Vector2 screenBounds = newblock.GetComponent<SpriteRenderer>().bounds.size;
+			Vector2 spriteSize = newblock.GetComponent<SpriteRenderer>().bounds.size;
 			GameObject image = newblock.transform.Find("image").gameObject;
 			// Only blockimage[0..3] are ever picked, so the array needs at least four sprites.
 			image.GetComponent<SpriteRenderer>().sprite = blockimage[Random.Range(0,4)];
 			// Scales each block to one fifth of the screen height: the full height is
 			// 2*vertExtent, divided by the sprite's unscaled height.
-			size.y = aspectset.vertExtent *2 /screenBounds.y/5;
-			size.x = aspectset.vertExtent *2/screenBounds.y/5;
+			size.y = aspectset.vertExtent *2 /spriteSize.y/5;
+			size.x = aspectset.vertExtent *2/spriteSize.y/5;
 			newblock.transform.localScale =size;
 			// Bounds are read again after scaling so the stacking below uses the scaled height.
-			screenBounds = newblock.GetComponent<SpriteRenderer>().bounds.size;
+			spriteSize = newblock.GetComponent<SpriteRenderer>().bounds.size;
 			Vector2 newBoardPosition = newblock.transform.position;
 
 			newBoardPosition.x = DistPerWall*j+10;
 			// Lane i sits i block-heights below the top edge, centred by half a height, so lanes
 			// 0..4 fill the screen from top to bottom.
-			newBoardPosition.y = Camera.main.transform.position.y+ aspectset.vertExtent- screenBounds.y/ 2 - screenBounds.y * ( i );
+			newBoardPosition.y = Camera.main.transform.position.y+ aspectset.vertExtent- spriteSize.y/ 2 - spriteSize.y * ( i );
 			newblock.transform.position = newBoardPosition;
 			fly3wall wl = newblock.AddComponent<fly3wall>();
 			wl.i = i;wl.j = j;
@@ -97,15 +97,15 @@ public class fly3camera : MonoBehaviour {
 		for(int i = 0; i <5 ; i++){
 			GameObject newblock = GameObject.Instantiate(Camera.main.GetComponent<fly3camera>().warn);
 			Vector2 newsize = newblock.transform.localScale;
-			Vector2 screenBounds = newblock.GetComponent<SpriteRenderer>().bounds.size;
+			Vector2 spriteSize = newblock.GetComponent<SpriteRenderer>().bounds.size;
 			Debug.Log(newsize);
-			newsize.y = aspectset.vertExtent *2 /screenBounds.y/5;
-			newsize.x = aspectset.vertExtent *2 /screenBounds.y/5;
+			newsize.y = aspectset.vertExtent *2 /spriteSize.y/5;
+			newsize.x = aspectset.vertExtent *2 /spriteSize.y/5;
 			newblock.transform.localScale = newsize;
-			screenBounds = newblock.GetComponent<SpriteRenderer>().bounds.size;
+			spriteSize = newblock.GetComponent<SpriteRenderer>().bounds.size;
 			Vector2 newBoardPosition = newblock.transform.position; 
 			
-			newBoardPosition.y = Camera.main.transform.position.y+ aspectset.vertExtent- screenBounds.y/ 2 - screenBounds.y * ( i );
+			newBoardPosition.y = Camera.main.transform.position.y+ aspectset.vertExtent- spriteSize.y/ 2 - spriteSize.y * ( i );
 			newblock.transform.position = newBoardPosition;
 			// The names warn0..warn4 are looked up by name elsewhere, so these objects must keep
 			// them.
@@ -336,7 +336,7 @@ public class fly3camera : MonoBehaviour {
 	}
 	
 	void Update () {
-		Vector2 screenBounds = GetComponent<SpriteRenderer>().bounds.size;
+		Vector2 spriteSize = GetComponent<SpriteRenderer>().bounds.size;
 		// Warnings stay fixed 0.8 units inside the right edge of the view.
 		transform.position = new Vector2(Camera.main.transform.position.x + aspectset.horzExtent- 0.8f,transform.position.y);
 	}
