@@ -51,8 +51,8 @@ public class fly3camera : MonoBehaviour {
 			fly3wall wl = newblock.AddComponent<fly3wall>();
 			wl.i = i;wl.j = j;
 			if(i == n){
-				var image2 = newblock.GetComponent<SpriteRenderer>();
-				image2.enabled = false;
+				var blockRenderer = newblock.GetComponent<SpriteRenderer>();
+				blockRenderer.enabled = false;
 				// The gap block also loses its collider, so only that lane can be passed without a
 				// crash.
 				newblock.GetComponent<BoxCollider2D>().enabled = false;
