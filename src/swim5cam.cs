@@ -74,22 +74,22 @@ public class swim5cam : MonoBehaviour {
 	GameObject getWarn()
 	{
 		mwarn = GameObject.Find("mwarn");
-		GameObject temp = Instantiate(mwarn);
-		Vector2 tempp = temp.transform.position;
-		tempp.x = UnityEngine.Random.Range(-aspectset.horzExtent, aspectset.horzExtent);
+		GameObject warn = Instantiate(mwarn);
+		Vector2 warnPos = warn.transform.position;
+		warnPos.x = UnityEngine.Random.Range(-aspectset.horzExtent, aspectset.horzExtent);
 		if (UnityEngine.Random.Range(0, 100) < 50)
 		{
-			tempp.y = aspectset.vertExtent- 1;
+			warnPos.y = aspectset.vertExtent- 1;
 		}
 		else
 		{
-			tempp.y = -aspectset.vertExtent+ 1;
+			warnPos.y = -aspectset.vertExtent+ 1;
 		}
-		temp.transform.position = tempp;
+		warn.transform.position = warnPos;
 		// Starts at zero scale so swim5warn's growth begins from nothing.
-		temp.transform.localScale = Vector3.zero;
-		temp.AddComponent<swim5warn>();
-		return temp;
+		warn.transform.localScale = Vector3.zero;
+		warn.AddComponent<swim5warn>();
+		return warn;
 	}
 	/// <summary>
 	/// Takes the first pooled shark, aims it at the player's current position at sharkStartSpeed
