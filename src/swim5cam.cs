@@ -100,37 +100,37 @@ public class swim5cam : MonoBehaviour {
 		// With all 20 sharks out this warning brings none; nothing refills the pool until a shark
 		// drifts 20 units from the player.
 		if (pool.Count == 0) return null;
-		GameObject temp = pool[0] as GameObject;
+		GameObject shark = pool[0] as GameObject;
 		pool.RemoveAt(0);
-		swim5shark tempshark = temp.GetComponent<swim5shark>();
+		swim5shark tempshark = shark.GetComponent<swim5shark>();
 		tempshark.inpool = false;
 
-		Rigidbody2D rb = temp.GetComponent<Rigidbody2D>();
-		Vector2 elementVector = temp.transform.position;
-		elementVector.x = x;
-		elementVector.y = y;
+		Rigidbody2D rb = shark.GetComponent<Rigidbody2D>();
+		Vector2 sharkPos = shark.transform.position;
+		sharkPos.x = x;
+		sharkPos.y = y;
 		GameObject player = GameObject.Find("player");
 		Vector2 target = new Vector2(player.transform.position.x,player.transform.position.y);
-		target -= elementVector;
+		target -= sharkPos;
 		// Unit direction times speed; if the player sits exactly on the spawn point the magnitude
 		// is zero and the velocity becomes NaN.
 		rb.velocity = target / target.magnitude * sharkStartSpeed;
 
 		// Moves the shark back by one second of travel so it enters from behind the warning spot.
-		elementVector.x = x - rb.velocity.x;
-		elementVector.y = y - rb.velocity.y;
-		temp.transform.position = elementVector;
-		Vector3 scale = temp.transform.localScale;
+		sharkPos.x = x - rb.velocity.x;
+		sharkPos.y = y - rb.velocity.y;
+		shark.transform.position = sharkPos;
+		Vector3 scale = shark.transform.localScale;
 		// Flips the sprite vertically when heading right, otherwise the 180 degree offset below
 		// would draw it upside down; a reused shark heading left is set upright again.
 		scale.y = rb.velocity.x > 0 ? -Mathf.Abs(scale.y) : Mathf.Abs(scale.y);
-		temp.transform.localScale = scale ;
-		Quaternion qua = temp.transform.rotation;
+		shark.transform.localScale = scale ;
+		Quaternion qua = shark.transform.rotation;
 		Vector3 eu = qua.eulerAngles;
 		eu.z = Mathf.Atan2(rb.velocity.y, rb.velocity.x)*180/3.1415926f - 180;
 		qua.eulerAngles = eu;
-		temp.transform.rotation = qua;
-		return temp;
+		shark.transform.rotation = qua;
+		return shark;
 	}
 	// Use this for initialization
 	void Start () {
