@@ -144,13 +144,13 @@ public class swim5cam : MonoBehaviour {
 		// Twenty copies spaced 0.5 apart in x make up the whole shark pool for the run.
 		for (int a =0;  a < 20; a++ )
 		{
-			GameObject temp = Instantiate(shark);
-			Vector3 pp = temp.transform.position;
-			pp.x = 0.5f *a;
-			temp.transform.position = pp;
-			swim5shark s = temp.AddComponent<swim5shark>();
+			GameObject copy = Instantiate(shark);
+			Vector3 pos = copy.transform.position;
+			pos.x = 0.5f *a;
+			copy.transform.position = pos;
+			swim5shark s = copy.AddComponent<swim5shark>();
 			s.inpool = true;
-			pool.Add(temp);
+			pool.Add(copy);
 		}
 	}
 	/// <summary>
