@@ -251,14 +251,14 @@ public class swim5cam : MonoBehaviour {
 		GameObject player = GameObject.Find("player");
 		GameObject DuckMaster = GameObject.Find("DuckMaster");
 		if (!dead) { 
-			Vector3 elementVector = player.transform.position;
+			Vector3 playerPos = player.transform.position;
 
             // Moves 1/16 of the remaining distance per frame, so the duck eases in and slows near
             // the target, at a rate tied to frame rate.
-            elementVector.y += (y - elementVector.y) / 16;
-            elementVector.x += (x - elementVector.x) / 16;
+            playerPos.y += (y - playerPos.y) / 16;
+            playerPos.x += (x - playerPos.x) / 16;
 
-            if (Mathf.Abs(elementVector.x-x)<0.2)
+            if (Mathf.Abs(playerPos.x-x)<0.2)
             {
 				DuckSpriteAnimationControl.setPlay(DuckMaster, 
 					DuckSpriteAnimationControl.ActingList.diveLoop_still, 0);
@@ -269,15 +269,15 @@ public class swim5cam : MonoBehaviour {
 			}
 
 			
-            player.transform.position = elementVector;
-			float atan2 = Mathf.Atan2(y - elementVector.y, x - elementVector.x);
+            player.transform.position = playerPos;
+			float atan2 = Mathf.Atan2(y - playerPos.y, x - playerPos.x);
 			Quaternion qua = player.transform.rotation;
 			Vector3 eu = qua.eulerAngles;
 			eu.z %= 360;
 			eu.z = atan2*180/3.1415926f;
 			Vector3 DMscale =DuckMaster.transform.localScale;
 			// Mirrors the duck vertically when moving left so the rotated sprite stays upright.
-			DMscale.y = (x - elementVector.x < 0) ? -0.5f : 0.5f;
+			DMscale.y = (x - playerPos.x < 0) ? -0.5f : 0.5f;
 			DuckMaster.transform.localScale = DMscale;
 			qua.eulerAngles = eu;
 			player.transform.rotation = qua;
