@@ -24,9 +24,9 @@ public class swim5cam : MonoBehaviour {
 	public void updateposition(BaseEventData e)
 	{
 		PointerEventData eventData = e as PointerEventData;
-		Vector2 temp = Camera.main.ScreenToWorldPoint(eventData.position);
-		y = temp.y;
-		x = temp.x;
+		Vector2 worldPos = Camera.main.ScreenToWorldPoint(eventData.position);
+		y = worldPos.y;
+		x = worldPos.x;
 	}
 
 	/// <summary>
