@@ -173,11 +173,11 @@ public class Swim_6_GameSystem : MonoBehaviour
             Vector3 coinPos = new Vector3(0, 0, 0);
             if (obstacle != null)
 			{
-				Vector3 pp = obstacle.transform.position;
-				lastX = pp.x + Random.Range (obstacleDistanceMin , obstacleDistanceMax);
+				Vector3 lastPos = obstacle.transform.position;
+				lastX = lastPos.x + Random.Range (obstacleDistanceMin , obstacleDistanceMax);
                 // The coin goes halfway between the old and new obstacle, e.g. old x 10 and new x
                 // 16 give a coin at 13.
-                coinPos.x = pp.x + ((lastX - pp.x) /2);
+                coinPos.x = lastPos.x + ((lastX - lastPos.x) /2);
 
                 float y = Random.Range (0.1f, cameraHeight - 1.5f);
 				if(Random.Range(1,100) < 50)
