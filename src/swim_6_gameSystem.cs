@@ -192,14 +192,14 @@ public class Swim_6_GameSystem : MonoBehaviour
 
 			obstacle = (GameObject)Instantiate (obstaclePref);
 			p = obstacle.transform.position;
-			float o = Random.Range (0.1f, cameraHeight - 1.5f);
+			float offsetY = Random.Range (0.1f, cameraHeight - 1.5f);
 			if(Random.Range(1,100) < 50)
 			{
-				p.y = o;
+				p.y = offsetY;
 			}
 			else
 			{
-				p.y = -o;
+				p.y = -offsetY;
 			}
 			p.x = lastX;
 			obstacle.transform.position = p;
