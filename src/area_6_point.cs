@@ -25,16 +25,16 @@ public class area_6_point : MonoBehaviour {
 		if(timecount<0)
 		{
 			timecount = Random.Range(timeloop.x,timeloop.y);
-			GameObject poppoiny = Instantiate(masterObject);
-			poppoiny.transform.position=this.transform.position;
+			GameObject hazard = Instantiate(masterObject);
+			hazard.transform.position=this.transform.position;
 			// The name "killplayer" is what lets area_6_delete_obj remove these copies.
-			poppoiny.transform.name="killplayer";
+			hazard.transform.name="killplayer";
 
-			Rigidbody2D poiyrb =poppoiny.AddComponent<Rigidbody2D>();
-			CircleCollider2D poiycD =poppoiny.AddComponent<CircleCollider2D>();
-			poiyrb.gravityScale=gravity;
-			poiycD.isTrigger=isTrigger;
-			poiyrb.velocity=startspeed;
+			Rigidbody2D rb =hazard.AddComponent<Rigidbody2D>();
+			CircleCollider2D col =hazard.AddComponent<CircleCollider2D>();
+			rb.gravityScale=gravity;
+			col.isTrigger=isTrigger;
+			rb.velocity=startspeed;
 		}
 	}
 }
