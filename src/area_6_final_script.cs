@@ -104,19 +104,19 @@ public class area_6_final_script : MonoBehaviour {
 
 		startcount = Instantiate(Resources.Load ("tounament prf/countDown_start_obj")as GameObject);
 		GameObject cdpos = GameObject.Find ("cdpos");
-		Vector3 mqq = cdpos.transform.position;
-		mqq.x = Camera.main.transform.position.x;
-		mqq.y = Camera.main.transform.position.y;
-		cdpos.transform.position = mqq;
+		Vector3 pos = cdpos.transform.position;
+		pos.x = Camera.main.transform.position.x;
+		pos.y = Camera.main.transform.position.y;
+		cdpos.transform.position = pos;
 		startcount.transform.parent = cdpos.transform;
 		// Overrides any value set in the Inspector, so the countdown always lasts 4 seconds.
 		delaystart = 4;
 		rb.freezeRotation=true;
 
 		//delay start
-		GameObject bosss = GameObject.Find("Final Boss");
-		Debug.Log (bosss.GetComponents<SWS.splineMove> ().Length);
-		SWS.splineMove spmove = bosss.GetComponent<SWS.splineMove>();
+		GameObject boss = GameObject.Find("Final Boss");
+		Debug.Log (boss.GetComponents<SWS.splineMove> ().Length);
+		SWS.splineMove spmove = boss.GetComponent<SWS.splineMove>();
 		// The boss waits until the countdown ends.
 		spmove.Pause(0);
 
@@ -134,10 +134,10 @@ public class area_6_final_script : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		GameObject cdpos = GameObject.Find ("cdpos");
-		Vector3 mqq = cdpos.transform.position;
-		mqq.x = Camera.main.transform.position.x;
-		mqq.y = Camera.main.transform.position.y;
-		cdpos.transform.position = mqq;
+		Vector3 pos = cdpos.transform.position;
+		pos.x = Camera.main.transform.position.x;
+		pos.y = Camera.main.transform.position.y;
+		cdpos.transform.position = pos;
 
 
 		delaystart-=Time.deltaTime;
@@ -145,8 +145,8 @@ public class area_6_final_script : MonoBehaviour {
 		// once.
 		if(delaystart<=0 &&cdpos.transform.localScale!=Vector3.zero)
 		{
-			GameObject bosss = GameObject.Find("Final Boss");
-			SWS.splineMove spmove = bosss.GetComponent<SWS.splineMove>();
+			GameObject boss = GameObject.Find("Final Boss");
+			SWS.splineMove spmove = boss.GetComponent<SWS.splineMove>();
 			spmove.Resume();
 			cdpos.transform.localScale=Vector3.zero;
 			rb.WakeUp();
