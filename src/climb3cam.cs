@@ -23,7 +23,7 @@ public class climb3cam : MonoBehaviour {
 	public GameObject player;
 	public float x,y;
 	GameObject lasttree;
-	float allow = 3;
+	float graceTime = 3;
 	public float angle,cangle,dir;
 	float step = 1;
 	public bool wait = true;
@@ -58,7 +58,7 @@ public class climb3cam : MonoBehaviour {
 		step = 0;
 		lasttree = null;
 		wait = true;
-		allow = 3;
+		graceTime = 3;
 	}
 	
 	// Update is called once per frame
@@ -72,13 +72,13 @@ public class climb3cam : MonoBehaviour {
 			step = 0;
 		}
 
-		// allow is a 3 second grace period; until it runs out the climb goes on even while
+		// graceTime is a 3 second grace period; until it runs out the climb goes on even while
 		// waiting.
-		if (allow > 0) {
-			allow -= Time.deltaTime;
+		if (graceTime > 0) {
+			graceTime -= Time.deltaTime;
 		}
 		// After the grace period, a waiting state freezes the climb until the next tap.
-		if (wait && allow <= 0) {
+		if (wait && graceTime <= 0) {
 			return;
 		}
 		y += 0.08f;
@@ -103,11 +103,11 @@ public class climb3cam : MonoBehaviour {
 		lasttree = tree;
 
 		if (player.transform.position.y + 4 > this.transform.position.y) {
-			float y = this.transform.position.y;
+			float camY = this.transform.position.y;
 			// The camera closes one sixteenth of the gap to 4 units above the player each frame,
 			// and only ever moves up.
-			y += ((player.transform.position.y + 4) - y)/16;
-			this.transform.position = new Vector3(0,y,-10);
+			camY += ((player.transform.position.y + 4) - camY)/16;
+			this.transform.position = new Vector3(0,camY,-10);
 		}
 		// Once the target is cleared and the roll is back within 20 degrees the view is level
 		// enough to wait for the next tap.
@@ -120,11 +120,11 @@ public class climb3cam : MonoBehaviour {
 		} else {
 			cangle += (angle - cangle)/32;
 		}
-		Quaternion qq = Camera.main.transform.rotation;
-		qq.eulerAngles = new Vector3(0, 0, cangle);
-		Camera.main.transform.rotation = qq;
+		Quaternion rot = Camera.main.transform.rotation;
+		rot.eulerAngles = new Vector3(0, 0, cangle);
+		Camera.main.transform.rotation = rot;
 		// Hazards spawn only on the first frame of waiting after the grace period.
-		if (wait && allow <= 0) {
+		if (wait && graceTime <= 0) {
 			// Each of four hazards is a mover sliding between a left and a right point placed 5 to
 			// 7 units either side of the trunk and 2 to 7 units above it.
 			for(int i = 0;i < 4;i++){
