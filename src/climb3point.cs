@@ -17,11 +17,11 @@ public class climb3point : MonoBehaviour {
 		if (this.gameObject.name != "point") {
 			climb3cam main = Camera.main.GetComponent<climb3cam>();
 			if (!main.wait) {
-				Vector3 a = transform.position;
+				Vector3 pos = transform.position;
 				// While the view rolls, clones drift against the tapped side at 0.05 units per
 				// frame.
-				a.x += main.dir * -0.05f;
-				transform.position = a;
+				pos.x += main.dir * -0.05f;
+				transform.position = pos;
 			}
 		}
 	}
