@@ -147,9 +147,9 @@ public class climb4cam : MonoBehaviour {
 		}
 		// 30% of warnings are moved to the player's height.
 		if (Random.Range(0,100) < 30) {
-			Vector3 pp = newobj.transform.position;
-			pp.y = GameObject.Find("player").transform.position.y;
-			newobj.transform.position = pp;
+			Vector3 pos = newobj.transform.position;
+			pos.y = GameObject.Find("player").transform.position.y;
+			newobj.transform.position = pos;
 		}
 	}
 
@@ -289,10 +289,10 @@ public class climb4cam : MonoBehaviour {
 		player.transform.position = newplayerpos;
 		
 		float angle = Mathf.Atan2 (apoint.transform.position.y - bpoint.transform.position.y, apoint.transform.position.x - bpoint.transform.position.x);
-		Quaternion qq = player.transform.rotation;
+		Quaternion rot = player.transform.rotation;
 		// The rope angle minus 90 degrees keeps the player lined up with the rope.
-		qq.eulerAngles = new Vector3 (0,0,angle * 180 / Mathf.PI - 90);
-		player.transform.rotation = qq;
+		rot.eulerAngles = new Vector3 (0,0,angle * 180 / Mathf.PI - 90);
+		player.transform.rotation = rot;
 		//SCORE
 		MinigameInformationUI.coin = CoinSystem.coinInPocket;
 		// Score is surviving time in seconds times scorePerSec; 10 seconds gives 30.
