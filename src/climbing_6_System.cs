@@ -264,22 +264,21 @@ public class climbing_6_System : MonoBehaviour {
 			obstacle.GetComponent<climbling_6_Obstacle>().id = 6;
 		}
 
-		Vector3 pos1 = Camera.main.transform.position;
+		Vector3 camPos = Camera.main.transform.position;
 		// The camera climbs by speed per frame, not per second, so the climb rate depends on frame
 		// rate.
-		pos1.y = pos1.y + speed;
-		Camera.main.transform.position = pos1;
+		camPos.y = camPos.y + speed;
+		Camera.main.transform.position = camPos;
 
-		Vector3 pos2 = duck.transform.position;
-		float dis1 = pos2.x - newDuckPos.x;
-		float dis2 = pos2.y - newDuckPos.y;
+		Vector3 duckPos = duck.transform.position;
+		float disX = duckPos.x - newDuckPos.x;
+		float disY = duckPos.y - newDuckPos.y;
 
 		// The duck covers a tenth of its remaining horizontal gap each frame and stops once within
 		// 0.1; only x follows the target lane.
-		if(Mathf.Abs(dis1)>0.1){
-			float val = dis1/10;
-			pos2.x = pos2.x - val;
-			duck.transform.position = pos2;
+		if(Mathf.Abs(disX)>0.1){
+			duckPos.x = duckPos.x - disX/10;
+			duck.transform.position = duckPos;
 		}
 
 		//speedup
