@@ -14,7 +14,7 @@ public class drawLineAToB : MonoBehaviour {
 		// body must exist every frame.
 		LineRenderer lineRenderer = GetComponent<LineRenderer>(); //Drag the line renderer to this object in the inspector
 		DistanceJoint2D joint = GetComponent<DistanceJoint2D>();
-		GameObject other = ((Joint2D)joint).connectedBody.gameObject;
+		GameObject other = joint.connectedBody.gameObject;
 		
 		lineRenderer.SetPosition(0, transform.position); //x,y and z position of the starting point of the line
 		lineRenderer.SetPosition(1, other.transform.position); //x,y and z position of the end point of the line
